@@ -225,8 +225,6 @@ namespace Monitor_AP_PV_Inverter
         public delegate void GUIUpdatePW3(string value, int slaveid, int startaddress);
         public delegate void GUIUpdateRealTimePowerItemValue(string name, string value, Color color);
         public delegate void GUIUpdateRecordChart(Double x, Double y, bool clean);
-        public delegate void GUIUpdateShowHybridIcon(int inverter_index, uint data);
-        public delegate void GUIUpdateShowPowerFlowInfo();
 		public delegate void GUIUpdateSlaveIDandEEPROMStatue(string paramStringSlaveID, string paramStringEEPROMStatue);
 		public delegate void GUIUpdateString(string text, bool clearfirst);
         public delegate void GUIUpdateTimeValue(string name, string value, Color color);
@@ -277,16 +275,19 @@ namespace Monitor_AP_PV_Inverter
             ENUM_LEAD_LAG1,
             ENUM_NONE
         };
+        /// <summary>
+        /// Indices of DoGUIGetChartCombobox: device, year, month, day, power type, axis of time.
+        /// </summary>
+        private const int mDevice = 0;
+        private const int mYear = 1;
+        private const int mMonth = 2;
+        private const int mDay = 3;
+        private const int mChartY = 4;
+        private const int mTimeInterval = 5;
         public struct LaunchFirmwareAppData
         {
             public string tag;
             public string path;
-        }
-
-        public struct ModbusAddressDescriptionDefinition
-        {
-            public int Address;
-            public string Description;
         }
 
 		/// <summary>

@@ -57,7 +57,7 @@ namespace Monitor_AP_PV_Inverter
                 slaveid = Convert.ToByte(DeviceAddressTable[0].Address.ToString());
             else
             {
-                if (!UserSelectDevice("Read", out slaveid))
+                if (!UserSelectDevice("Read", ref slaveid))
                 {
                     DoGUIParameterSettingEnableBtn(true);
                     return;
@@ -356,7 +356,7 @@ namespace Monitor_AP_PV_Inverter
                 slaveid = Convert.ToByte(DeviceAddressTable[0].Address.ToString());
             else
             {
-                if (!UserSelectDevice("Read", out slaveid))
+                if (!UserSelectDevice("Read", ref slaveid))
                 {
                     DoGUIParameterSettingEnableBtn(true);
                     return;
@@ -412,9 +412,9 @@ namespace Monitor_AP_PV_Inverter
 
 
             //write
-            byte slaveid;
+            byte slaveid = 0;
             // Always asks the user to choose, even when only one device is registered.
-            if (!UserSelectDevice("Write", out slaveid))
+            if (!UserSelectDevice("Write", ref slaveid))
             {
                 DoGUIParameterSettingEnableBtn(true);
                 return;
@@ -477,7 +477,7 @@ namespace Monitor_AP_PV_Inverter
                 slaveid = Convert.ToByte(DeviceAddressTable[0].Address.ToString());
             else
             {
-                if (!UserSelectDevice("Read", out slaveid))
+                if (!UserSelectDevice("Read", ref slaveid))
                 {
                     DoGUIParameterSettingEnableBtn(true);
                     return;
@@ -542,7 +542,7 @@ namespace Monitor_AP_PV_Inverter
                 slaveid = Convert.ToByte(DeviceAddressTable[0].Address.ToString());
             else
             {
-                if (!UserSelectDevice("Write", out slaveid))
+                if (!UserSelectDevice("Write", ref slaveid))
                 {
                     DoGUIParameterSettingEnableBtn(true);
                     return;

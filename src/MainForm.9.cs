@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Ixsafen.Communication;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using Ixsafen.Log;
 
 namespace Monitor_AP_PV_Inverter
 {
@@ -394,10 +392,10 @@ namespace Monitor_AP_PV_Inverter
                     File.Delete(paranamefilename);
                 }
                 File.Copy(File_Dir_Path + "\\" + str_catname, paranamefilename, true);
-                using (Ixsafen.Log.CsvFileReader reader = new Ixsafen.Log.CsvFileReader(paranamefilename))
+                using (CsvFileReader reader = new CsvFileReader(paranamefilename))
                 {
 
-                    Ixsafen.Log.CsvRow row = new Ixsafen.Log.CsvRow();
+                    CsvRow row = new CsvRow();
                     //read version
                     reader.ReadRow(row);
                     foreach (string s in row)

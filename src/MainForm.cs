@@ -1,6 +1,5 @@
 namespace Monitor_AP_PV_Inverter
 {
-    using Monitor_AP_PV_Inverter.Properties;
     using System;
     using System.Collections.Generic;
     using System.Globalization;

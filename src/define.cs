@@ -108,4 +108,32 @@ namespace Monitor_AP_PV_Inverter
         Writing,
         Erase,
     }
+
+    /// <summary>
+    /// What DoGUIUpdateInitChartSet refreshes; NORMAL fills every chart combobox at start.
+    /// </summary>
+    public enum EnviromentOption
+    {
+        NORMAL,
+        FIND_ONLINE_DEVICE,
+        FIND_CURRENT_DEVICE,
+        CHANGE_PATH_DATE,
+        CHANGE_SAVE_HISTORY_DATA_FILE,
+    }
+
+    /// <summary>
+    /// Items of comboBox_AxisOfTime, in their order.
+    /// </summary>
+    public enum AxisOfTimeOption
+    {
+        Yearly,
+        Monthly,
+        Daily,
+        Hourly,
+    }
+
+    public enum GUIUpdateType
+    {
+        Register,
+    }
 }
