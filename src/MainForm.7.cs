@@ -493,12 +493,13 @@ namespace Monitor_AP_PV_Inverter
             for (i = 0; i < 3; )
             {
                 // With "current time" checked, the time is refreshed to now plus one second on
-                // every attempt. The fields are read again and the message rebuilt, so a retry
-                // does not send a stale time.
+                // every attempt. The fields are read again, their CRC computed again and the
+                // message rebuilt, so a retry does not send a stale time.
                 if (checkBoxCurrentTime.Checked == true)
                 {
                     SetRTCInfoTextBoxAnddateTimePicker(DateTime.Now.AddSeconds(1));
                     ReadDataFromStandardInputItems(readwriteparameter.name, (int)readwriteparameter.availableparametercount, ref Data);
+                    CalculateCRC(ref Data);
                     BuildWriteMessage(slaveid, (UInt16)readwriteparameter.startaddress, (int)readwriteparameter.totalparametercount, Data);
                 }
 

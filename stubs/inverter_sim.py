@@ -12,7 +12,7 @@ starts with the values below; what is written is what is read back.
 Lines on stdin drive it for tests, each answered with one line on stdout:
     get DEV ADDR N        -> the N words from ADDR of inverter DEV (0-based)
     set DEV ADDR V [V..]  -> stores the words
-    mute 1|0              -> stop / resume answering
+    mute 1|0              -> stop / resume answering reads and writes (FC3, FC5, FC16)
     quit                  -> removes the link and ends
 """
 import datetime, os, pty, select, signal, sys, tty
@@ -174,7 +174,7 @@ def main():
                     if crc16(req[:-2]) != req[-2:]:
                         buf = req[1:] + buf  # out of step: drop one byte and look again
                         continue
-                    reply = b"" if state["mute"] else answer(devices, req)
+                    reply = b"" if state["mute"] and req[1] in (3, 5, 0x10) else answer(devices, req)
                     if reply:
                         os.write(master, reply)
     finally:

@@ -227,10 +227,24 @@ namespace HyBridRDTool.Tests
             return Ui.Run(() => c.Text);
         }
 
-        /// <summary>Brings the control's tab to the front and clicks it.</summary>
+        /// <summary>The value of a parameter field (StandardInputItem) as the write reads it.</summary>
+        public string Value(string item)
+        {
+            var c = (StandardInputItem)Find(item);
+            return Ui.Run(() => c.getstrvalue());
+        }
+
+        /// <summary>Types a value into a parameter field: text, checkbox 0/1 or list index.</summary>
+        public void Enter(string item, string value)
+        {
+            Ui.Run(() => Form.DoGUISetStandardInputItem(item, value));
+        }
+
+        /// <summary>Waits until the control can be used, brings its tab to the front and clicks it.</summary>
         public void Click(string name)
         {
             Control c = Find(name);
+            Ui.Until(() => Ui.Run(() => c.Enabled), name + " to be enabled");
             Ui.Post(() =>
             {
                 for (Control p = c.Parent; p != null; p = p.Parent)

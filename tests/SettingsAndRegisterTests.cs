@@ -11,7 +11,7 @@ namespace HyBridRDTool.Tests
     {
         static string[] Lines(App app, string list)
         {
-            var box = (ListBox)app.Find(list);
+            var box = app.Field<ListBox>(list);
             return Ui.Run(() => box.Items.Cast<object>().Select(o => o.ToString()).ToArray());
         }
 
