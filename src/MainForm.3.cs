@@ -192,6 +192,7 @@ namespace Monitor_AP_PV_Inverter
 			else
 			{
 				btnLaunchFirmwareApp_dsPIC33F.Enabled = enable;
+				btnLaunchFirmwareApp_PIC24H.Enabled = enable;
 				btnLaunchFirmwareApp_NoRegister.Enabled = enable;
 				btnLaunchFirmwareApp_KnownInverter.Enabled = enable;
 				btnLaunchFirmwareApp_OneInverter.Enabled = enable;

@@ -19,7 +19,10 @@ namespace HyBridRDTool.Tests
 
         public static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, Any).GetValue(o);
+            Type type = o.GetType();
+            while (type.GetField(field, Any) == null)
+                type = type.BaseType;
+            return (T)type.GetField(field, Any).GetValue(o);
         }
 
         public static object Call(object o, string method, params object[] args)
@@ -121,6 +124,15 @@ namespace HyBridRDTool.Tests
             return text;
         }
 
+        /// <summary>Types the path into the next file dialog and presses Open.</summary>
+        public static void OpenFile(string path)
+        {
+            Form form = Wait(f => f.GetType().Name == "DialogForm", "a file dialog");
+            object dialog = Reflect.Get<CommonDialog>(form, "owner");
+            form.Invoke((Action)(() => Reflect.Get<ComboBox>(dialog, "fileNameComboBox").Text = path));
+            Click(form, Reflect.Get<Button>(dialog, "openSaveButton"));
+        }
+
         /// <summary>Picks entry index of the device picker and presses its OK button.</summary>
         public static void PickDevice(int index, int seconds = 120)
         {
@@ -193,6 +205,8 @@ namespace HyBridRDTool.Tests
     sealed class App : IDisposable
     {
         public static readonly string SettingPath = Path.Combine(Application.StartupPath, "Setting.ini");
+        /// <summary>The Port of Setting.ini, where the tests link the simulated inverter.</summary>
+        public static readonly string Port = File.ReadAllLines(SettingPath).First(l => l.StartsWith("Port=")).Substring(5);
         readonly string settings = File.ReadAllText(SettingPath);
         public readonly MainForm Form;
 
@@ -252,13 +266,19 @@ namespace HyBridRDTool.Tests
                     if (p is TabPage && p.Parent is TabControl)
                         ((TabControl)p.Parent).SelectedTab = (TabPage)p;
                 }
+                c.Focus();
                 ((Button)c).PerformClick();
             });
         }
 
+        /// <summary>Runs the program's exit handler (MainForm.Close) and closes the window.</summary>
         public static void Close(MainForm form)
         {
-            form.Invoke((Action)(() => Reflect.Call(form, "Close", null, EventArgs.Empty)));
+            // The handler stays on Application.ApplicationExit for each form made; Mono raises
+            // that event when any message loop ends, so it is taken off once it has run.
+            var exit = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "Close");
+            Application.ApplicationExit -= exit;
+            form.Invoke((Action)(() => exit(null, EventArgs.Empty)));
             Reflect.Get<FileStream>(form.globe.debuglog, "fs").Close();
             form.Invoke((Action)(() => form.Close()));
         }

@@ -29,8 +29,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void DeviceInfoIsReadAndWritten()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnReadDeviceInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());
@@ -49,8 +49,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void RemoteSettingIsReadAndWritten()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnReadSettingInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());
@@ -67,8 +67,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void RealTimeRemoteSettingIsReadAndWritten()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnRealTimeRemoteReadSettingInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());
@@ -86,8 +86,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void ClockIsReadAndWrittenFromTheFieldsOrThePcTime()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnReadRTCInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());
@@ -118,8 +118,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void ReadAllFillsTheFourBlocks()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 sim.Set(0, 64, 5, 6, 7, 8, 9, 2031);
                 app.Click("btnReadAllParameter");
@@ -134,8 +134,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void SilentDeviceFailsAndAnOutOfRangeFieldSendsNothing()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(1))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnReadSettingInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());

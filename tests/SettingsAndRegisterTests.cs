@@ -61,8 +61,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void RegisterConfirmsTheInverterAndForceSendAddressConfirmsItAgain()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(2))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnRegister");
                 WaitRegisterEnd(app, 1);
@@ -81,8 +81,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void TwoInvertersGetAddressesOneAndTwo()
         {
+            using (var sim = new Sim(App.Port, 2))
             using (var app = new App(2))
-            using (var sim = new Sim(app.Globe.globesetting.Port, 2))
             {
                 app.Click("btnRegister");
                 WaitRegisterEnd(app, 1);
@@ -98,8 +98,8 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void DebugLogTabListsTheTrafficOfAJob()
         {
+            using (var sim = new Sim(App.Port))
             using (var app = new App(2))
-            using (var sim = new Sim(app.Globe.globesetting.Port))
             {
                 app.Click("btnReadRTCInfoOneDevice");
                 Assert.Equal("Read successfully", Dialogs.Message());

@@ -6,4 +6,4 @@ set -e
 cd "$(dirname "$0")"
 dotnet build HyBridRDTool.Tests.csproj
 cd bin/Debug/net48
-MONO_IOMAP=all LD_PRELOAD="$PWD/libserialpty.so" exec mono xunit.console.exe HyBridRDTool.Tests.dll -parallel none -noshadow "$@"
+MONO_IOMAP=all LD_PRELOAD="$PWD/libserialpty.so $PWD/libx11caret.so" exec mono xunit.console.exe HyBridRDTool.Tests.dll -parallel none -noshadow "$@"
