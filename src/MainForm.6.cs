@@ -704,7 +704,8 @@ namespace Monitor_AP_PV_Inverter
                 // The form body is sent as-is; values are not URL-encoded, so any '&' or '='
                 // inside a value would split fields.
                 byte[] data = UTF8Encoding.UTF8.GetBytes(postData);
-                string Url = "http://203.0.113.10/hybrid/data/postHData.php.";
+                string Url = ini.IniReadValue(iniSection, "PortalUrl");
+                if (Url == "") Url = "http://203.0.113.10/hybrid/data/postHData.php.";
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url);
                 request.Method = "POST";

@@ -210,8 +210,17 @@ namespace HyBridRDTool.Tests
         readonly string settings = File.ReadAllText(SettingPath);
         public readonly MainForm Form;
 
-        public App(uint level)
+        /// <param name="settings">Key=Value lines put into Setting.ini before the program reads it.</param>
+        public App(uint level, params string[] settings)
         {
+            var lines = File.ReadAllLines(SettingPath).ToList();
+            foreach (string setting in settings)
+            {
+                string key = setting.Substring(0, setting.IndexOf('=') + 1);
+                lines.RemoveAll(l => l.StartsWith(key));
+                lines.Add(setting);
+            }
+            File.WriteAllLines(SettingPath, lines);
             Form = Ui.Run(() =>
             {
                 var f = new MainForm(level);
