@@ -867,7 +867,7 @@ namespace Monitor_AP_PV_Inverter
                 {
 
                     SpecifyAddressData tempSpecifyAddressData = new SpecifyAddressData();
-                    tempSpecifyAddressData.adress = startaddress + Num;
+                    tempSpecifyAddressData.adress = startaddress + (uint)i;
                     tempSpecifyAddressData.value = 0;
                     globe.SpecifyAddressDataValues.Add(tempSpecifyAddressData);
 
@@ -879,7 +879,7 @@ namespace Monitor_AP_PV_Inverter
                 for (int i = 0; i < Num; i++)
                 {
                     SpecifyAddressData tempSpecifyAddressData = globe.SpecifyAddressDataValues[i];
-                    tempSpecifyAddressData.adress = startaddress + Num;
+                    tempSpecifyAddressData.adress = startaddress + (uint)i;
                     tempSpecifyAddressData.value = 0;
                     // Entries are copied out and stored back, since this assignment is needed when
                     // SpecifyAddressData is a struct.
@@ -898,8 +898,7 @@ namespace Monitor_AP_PV_Inverter
             {
                 System.IO.File.Delete(FilePath);
             }
-            else
-                //if the file not exit, open it to W
+            // Deleted or not there yet, the file is then opened for writing.
             {
                 // Builds History, then the unit folder, then the year folder, so the chart
                 // selectors can list them level by level later.
@@ -1172,7 +1171,8 @@ namespace Monitor_AP_PV_Inverter
                                 else
                                 {
                                     tempmonth = Application.StartupPath + "\\History\\" + SelectedDeviceIDName + "\\" + comboBox_Chartyear.SelectedItem.ToString() + "\\" + comboBox_Chartmonth.SelectedItem.ToString();
-                                    Dirs = Directory.GetDirectories(tempmonth);
+                                    // Days are the files of the month folder, as the month handler lists them.
+                                    Dirs = Directory.GetFiles(tempmonth);
 
                                     string value3 = comboBox_Chartday.SelectedItem.ToString();
                                     comboBox_Chartday.Items.Clear();
