@@ -14,8 +14,9 @@ Lines on stdin drive it for tests, each answered with one line on stdout:
     set DEV ADDR V [V..]  -> stores the words
     mute 1|0              -> stop / resume answering reads and writes (FC3, FC5, FC16)
     quit                  -> removes the link and ends
+It also ends when such a pipe on stdin closes.
 """
-import datetime, os, pty, select, signal, sys, tty
+import datetime, os, pty, select, signal, stat, sys, tty
 
 
 def crc16(data):
@@ -160,7 +161,9 @@ def main():
             ready, _, _ = select.select(inputs, [], [])
             if sys.stdin in ready:
                 line = sys.stdin.readline()
-                if not line:
+                if not line and stat.S_ISFIFO(os.fstat(0).st_mode):
+                    sys.exit(0)  # the test that drove it has gone
+                elif not line:
                     inputs.remove(sys.stdin)
                 else:
                     print(command(devices, line, state), flush=True)
