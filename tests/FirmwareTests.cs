@@ -32,16 +32,16 @@ namespace HyBridRDTool.Tests
         /// <summary>Clicks the button, answers its dialogs and returns the arguments the programmer got.</summary>
         string Launch(App app, string button, bool pick)
         {
-            int before = File.Exists(Log) ? File.ReadAllLines(Log).Length : 0;
+            int before = App.FileLines(Log).Length;
             app.Click(button);
             Dialogs.OpenFile(hex);
             if (pick)
                 Dialogs.PickDevice(0);
-            Ui.Until(() => File.Exists(Log) && File.ReadAllLines(Log).Length > before, "the programmer to start", 150);
+            Ui.Until(() => App.FileLines(Log).Length > before, "the programmer to start", 150);
             Assert.False(AllEnabled(app));
             Ui.Until(() => AllEnabled(app), "the buttons to come back");
             Assert.DoesNotContain(Process.GetProcesses(), p => p.ProcessName.Contains("16-Bit Flash Programmer"));
-            return File.ReadAllLines(Log).Last();
+            return App.FileLines(Log).Last();
         }
 
         [Fact]
@@ -89,12 +89,12 @@ namespace HyBridRDTool.Tests
             using (new Sim(App.Port, 0))
             using (var app = new App(0))
             {
-                int before = File.Exists(Log) ? File.ReadAllLines(Log).Length : 0;
+                int before = App.FileLines(Log).Length;
                 app.Click("btnLaunchFirmwareApp_OneInverter");
                 Dialogs.OpenFile(hex);
                 Assert.Equal("No Inverter", Dialogs.Message());
                 Ui.Until(() => AllEnabled(app), "the buttons to come back");
-                Assert.Equal(before, File.Exists(Log) ? File.ReadAllLines(Log).Length : 0);
+                Assert.Equal(before, App.FileLines(Log).Length);
             }
         }
     }

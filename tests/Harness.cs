@@ -250,6 +250,22 @@ namespace HyBridRDTool.Tests
             return Ui.Run(() => c.Text);
         }
 
+        /// <summary>The lines of a list box, found by its field so that hidden tabs count too.</summary>
+        public string[] Lines(string listBox)
+        {
+            var box = Field<ListBox>(listBox);
+            return Ui.Run(() => box.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+        }
+
+        /// <summary>The lines of a file the program may still be writing; none when it is not there.</summary>
+        public static string[] FileLines(string path)
+        {
+            if (!File.Exists(path))
+                return new string[0];
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd().Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
         /// <summary>The value of a parameter field (StandardInputItem) as the write reads it.</summary>
         public string Value(string item)
         {

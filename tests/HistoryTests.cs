@@ -46,20 +46,14 @@ namespace HyBridRDTool.Tests
                 var quantity = (TextBox)app.Find("textBoxRWSpecifyAddressRegisterQuantity");
                 Ui.Run(() => { start.Text = "0x00B4"; quantity.Text = "3"; });
                 app.Click("btnRWSpecifyAddress");
-                var list = (ListBox)app.Find("listBoxRWSpecifyAddressResponse");
-                Ui.Until(() => Ui.Run(() => list.Items.Count == 3), "three registers in the list", 60);
-                string[] lines = Ui.Run(() => list.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+                Ui.Until(() => app.Lines("listBoxRWSpecifyAddressResponse").Length == 3, "three registers in the list", 60);
+                string[] lines = app.Lines("listBoxRWSpecifyAddressResponse");
                 Assert.Equal(new[] { "MB[180]", "MB[181]", "MB[182]" }, lines.Select(l => l.Split(' ')[0]));
                 Assert.Equal(new[] { "310 (0x0136)", "520 (0x0208)", "1612 (0x064C)" }, lines.Select(l => string.Join(" ", l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(1))));
                 Assert.Equal(new uint[] { 180, 181, 182 }, app.Globe.SpecifyAddressDataValues.Select(v => v.adress));
 
                 string folder = Path.Combine(History, "SN1122334455660001", DateTime.Now.ToString("yyyy"));
-                Func<string[]> csv = () =>
-                {
-                    string file = Directory.GetFiles(folder, "*_0x00B4_03.csv").Single();
-                    using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                        return reader.ReadToEnd().Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
-                };
+                Func<string[]> csv = () => App.FileLines(Directory.GetFiles(folder, "*_0x00B4_03.csv").Single());
                 Ui.Until(() => csv().Length >= 2, "a row of the CSV", 30);
                 Assert.Equal("Time,0x00B4,0x00B5,0x00B6", csv()[0]);
                 Assert.EndsWith(",310,520,1612", csv()[1]);

@@ -26,15 +26,6 @@ namespace HyBridRDTool.Tests
                 Directory.Delete(Device, true);
         }
 
-        /// <summary>Lines of a file the program may still be writing.</summary>
-        static string[] Lines(string path)
-        {
-            if (!File.Exists(path))
-                return new string[0];
-            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                return reader.ReadToEnd().Split(new[] { "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
-        }
-
         static void Start(App app)
         {
             app.Click("btnMonitorRealTimeInfo");
@@ -64,12 +55,12 @@ namespace HyBridRDTool.Tests
                                      "label_PowerFlow_BatterySOC_Value", "label_PowerFlow_SN_Value", "label_PowerFlow_Rule21_Value", "label_PowerFlow_HECO_Value" }.Select(app.Text));
 
                 string realTime = Path.Combine(Year, DateTime.Now.ToString("MMdd") + "RealTimePower.csv");
-                Ui.Until(() => Lines(realTime).Length >= 2, "a row of the real-time log", 30);
-                string[] log = Lines(realTime);
+                Ui.Until(() => App.FileLines(realTime).Length >= 2, "a row of the real-time log", 30);
+                string[] log = App.FileLines(realTime);
                 Assert.StartsWith("Time,Inv_Temp(°C),PV1_Temp(°C),", log[0]);
                 Assert.Equal(log[0].Split(',').Length, log[1].Split(',').Length);
                 Assert.Equal("Time,Ppv-Total H(KWHr),Pbat-Total H(KWHr),Pload-Total_H(KWHr),GridFeed-Total_H(KWHr),GridCharge-Total_H(KWHr)",
-                             Lines(Path.Combine(Year, DateTime.Now.ToString("MM"), DateTime.Now.ToString("dd") + ".csv"))[0]);
+                             App.FileLines(Path.Combine(Year, DateTime.Now.ToString("MM"), DateTime.Now.ToString("dd") + ".csv"))[0]);
 
                 Stop(app);
                 using (new FileStream(realTime, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
@@ -97,8 +88,7 @@ namespace HyBridRDTool.Tests
                     var post = File.ReadAllLines(posts)[0];
                     Assert.Contains("\"dh1_sn\": \"1122334455660001\"", post);
                     Assert.Contains("\"dh1_vpv_a\": \"310\"", post);
-                    var status = app.Field<ListBox>("listBoxRegisterStatus");
-                    Ui.Until(() => Ui.Run(() => status.Items.Cast<object>().Any(l => l.ToString().StartsWith("AP Success:"))), "the success line");
+                    Ui.Until(() => app.Lines("listBoxRegisterStatus").Any(l => l.StartsWith("AP Success:")), "the success line");
                     Stop(app);
                 }
             }

@@ -143,8 +143,7 @@ namespace HyBridRDTool.Tests
                 app.Enter("Remote SettingInfo8", "101");
                 app.Click("btnSetSettingInfoOneDevice");
                 Assert.Equal("Plaese fill all fields", Dialogs.Message());
-                var log = app.Field<ListBox>("listBoxRegisterStatus");
-                Assert.DoesNotContain(Ui.Run(() => log.Items.Cast<object>().Select(o => o.ToString()).ToArray()), l => l.Contains(":SendWriteSingleRegisterFc16"));
+                Assert.DoesNotContain(app.Lines("listBoxRegisterStatus"), l => l.Contains(":SendWriteSingleRegisterFc16"));
                 Assert.Equal(50, sim.Get(0, 151, 1)[0]);
 
                 sim.Mute(true);

@@ -9,15 +9,9 @@ namespace HyBridRDTool.Tests
 {
     public class SettingsAndRegisterTests
     {
-        static string[] Lines(App app, string list)
-        {
-            var box = app.Field<ListBox>(list);
-            return Ui.Run(() => box.Items.Cast<object>().Select(o => o.ToString()).ToArray());
-        }
-
         static void WaitRegisterEnd(App app, int ends)
         {
-            Ui.Until(() => Lines(app, "listBoxRegisterStatus").Count(l => l == "RegisterProcess End") >= ends, "the register process to end", 150);
+            Ui.Until(() => app.Lines("listBoxRegisterStatus").Count(l => l == "RegisterProcess End") >= ends, "the register process to end", 150);
         }
 
         [Fact]
@@ -68,12 +62,12 @@ namespace HyBridRDTool.Tests
                 WaitRegisterEnd(app, 1);
                 var device = app.Form.DeviceAddressTable.Single();
                 Assert.Equal(new object[] { 1u, true, "1122334455660001" }, new object[] { device.Address, device.confirmed, app.Globe.FormatSNtoName(device.ID) });
-                Assert.Contains(Lines(app, "listBoxRegisterStatus"), l => l.EndsWith(":SendAllocatedAddress Address=1"));
+                Assert.Contains(app.Lines("listBoxRegisterStatus"), l => l.EndsWith(":SendAllocatedAddress Address=1"));
                 Ui.Until(() => app.Text("btnLaunchFirmwareApp_KnownInverter") == "Known Inverters(1)", "the known inverters count");
 
-                int acks = Lines(app, "listBoxRegisterStatus").Count(l => l == "SendAllocatedAddress:Get ACK, set confirmed=true");
+                int acks = app.Lines("listBoxRegisterStatus").Count(l => l == "SendAllocatedAddress:Get ACK, set confirmed=true");
                 app.Click("btnForceSendAddress");
-                Ui.Until(() => Lines(app, "listBoxRegisterStatus").Count(l => l == "SendAllocatedAddress:Get ACK, set confirmed=true") > acks, "the address to be confirmed again");
+                Ui.Until(() => app.Lines("listBoxRegisterStatus").Count(l => l == "SendAllocatedAddress:Get ACK, set confirmed=true") > acks, "the address to be confirmed again");
                 Assert.True(app.Form.DeviceAddressTable.Single().confirmed);
             }
         }
@@ -105,7 +99,7 @@ namespace HyBridRDTool.Tests
                 Assert.Equal("Read successfully", Dialogs.Message());
                 var debugList = (ListBox)app.Find("listBoxRegisterStatus");
                 Assert.Equal("tabDebugLog", Ui.Run(() => debugList.Parent.Name));
-                string[] lines = Lines(app, "listBoxRegisterStatus");
+                string[] lines = app.Lines("listBoxRegisterStatus");
                 Assert.Contains("->1 3 0 64 0 16 " , lines.Select(l => l.Substring(0, Math.Min(l.Length, 16))));
                 Assert.Contains(lines, l => l.StartsWith("<-1 3 32 ") && l.EndsWith(":Receive"));
             }
