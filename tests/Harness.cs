@@ -310,6 +310,10 @@ namespace HyBridRDTool.Tests
 
         public void Dispose()
         {
+            // A job's thread re-enables the parameter buttons after its last message box; the
+            // window is closed only after that, as a user would wait for it.
+            var idle = Field<Button>("btnReadAllParameter");
+            Ui.Until(() => Ui.Run(() => idle.Enabled), "the running job to end", 60);
             Close(Form);
             File.WriteAllText(SettingPath, settings);
         }
