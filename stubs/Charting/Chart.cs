@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 
 namespace System.Windows.Forms.DataVisualization.Charting
@@ -136,10 +137,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (Series series in Series.Where(s => s.Points.Count > 0))
             {
                 Axis x = (ChartAreas[series.ChartArea] ?? ChartAreas.FirstOrDefault() ?? new ChartArea()).AxisX;
-                double xmin = double.IsNaN(x.Minimum) ? series.Points.Min(p => p.XValue) - 1 : x.Minimum;
-                double xmax = double.IsNaN(x.Maximum) ? series.Points.Max(p => p.XValue) + 1 : x.Maximum;
+                // The columns and the automatic padding take the smallest spacing of the X values,
+                // one step of the axis's interval type for a single value.
+                double[] xs = series.Points.Select(p => p.XValue).Distinct().OrderBy(v => v).ToArray();
+                double spacing = xs.Length > 1 ? xs.Zip(xs.Skip(1), (a, b) => b - a).Min() : Step(x.IntervalType, xs[0]);
+                double xmin = double.IsNaN(x.Minimum) ? xs.First() - spacing : x.Minimum;
+                double xmax = double.IsNaN(x.Maximum) ? xs.Last() + spacing : x.Maximum;
                 double ymax = Math.Max(series.Points.Max(p => p.YValues[0]), 1e-9);
-                float width = (float)(plot.Width / (xmax - xmin) * 0.8);
+                double pointWidth = series["PointWidth"] == null ? 0.8 : double.Parse(series["PointWidth"], CultureInfo.InvariantCulture);
+                float width = (float)(plot.Width * spacing / (xmax - xmin) * pointWidth);
                 using (var fill = new SolidBrush(series.Color))
                 {
                     foreach (DataPoint p in series.Points)
@@ -152,6 +158,18 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     }
                 }
                 e.Graphics.DrawString(ymax.ToString("0.##"), Font, Brushes.Black, 2, plot.Top);
+            }
+        }
+
+        static double Step(DateTimeIntervalType type, double at)
+        {
+            DateTime time = DateTime.FromOADate(at);
+            switch (type)
+            {
+                case DateTimeIntervalType.Years: return time.AddYears(1).ToOADate() - at;
+                case DateTimeIntervalType.Months: return time.AddMonths(1).ToOADate() - at;
+                case DateTimeIntervalType.Hours: return 1 / 24.0;
+                default: return 1;
             }
         }
     }
