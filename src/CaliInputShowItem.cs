@@ -128,6 +128,11 @@ namespace Monitor_AP_PV_Inverter
                         idata = Convert.ToDecimal(Convert.ToUInt16(getstrvalue(), 16));
                     else
                         idata = Convert.ToDecimal(getstrvalue());
+                    // The register word, high byte first, that getbytevalue hands out. Fractions are
+                    // dropped and a negative value is kept as its two's complement.
+                    UInt16 word = (UInt16)Decimal.ToInt32(idata);
+                    bytevalue[0] = (byte)(word >> 8);
+                    bytevalue[1] = (byte)word;
 
                     // Min and Max both zero means no range check. A negative Min or Max makes
                     // Convert.ToUInt16 throw, so the input is reported invalid.

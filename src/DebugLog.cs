@@ -48,7 +48,8 @@ namespace Monitor_AP_PV_Inverter
         //destructor
         ~DebugLog()
         {
-            fs.Close();
+            // fs is null when the constructor could not open the file.
+            if (fs != null) fs.Close();
         }
 
         //輸出Debug訊息
@@ -60,6 +61,9 @@ namespace Monitor_AP_PV_Inverter
 
             if (IfDebug != 1)
                 return;
+            // Threads write one at a time, so none writes to a stream that another has just
+            // closed at the 5 MB rollover.
+            lock (thisLock)
             {
                 try
                 {

@@ -104,6 +104,8 @@ namespace Monitor_AP_PV_Inverter
 
                         int RegisterResponseFailCount_PRE = mb.mainform.globe.globesetting.RegisterResponseFailCount;
                         int RegisterResponseSuccessCount_PRE = mb.mainform.globe.globesetting.RegisterResponseSuccessCount;
+                        // Conflict marking is on again for every pass's sync queries.
+                        mb.mainform.globe.globesetting.IfRegisterConflict = true;
                         // Two sync queries, each waiting up to 2.5 s for waitRegisterOfflineQuery;
                         // comparing the counters before and after tells what came back.
                         for (int j = 0; j < 2; j++)
@@ -233,6 +235,7 @@ namespace Monitor_AP_PV_Inverter
 
                     int RegisterResponseFailCount_PRE = mb.mainform.globe.globesetting.RegisterResponseFailCount;
                     int RegisterResponseSuccessCount_PRE = mb.mainform.globe.globesetting.RegisterResponseSuccessCount;
+                    mb.mainform.globe.globesetting.IfRegisterConflict = true;
                     mb.mainform.waitRegisterOfflineQuery.Reset();
                     SyncOffLineQuery();
                     mb.mainform.waitRegisterOfflineQuery.WaitOne(700);

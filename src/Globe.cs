@@ -503,7 +503,8 @@ namespace Monitor_AP_PV_Inverter
                 LastRecordTime = LastRecordTime.AddSeconds(LastRecordTime.Second * -1);
             }
 
-            if (RecordPeriod < 60 && RecordPeriod >= 0)
+            // A period of 0 has no slot to align to.
+            if (RecordPeriod < 60 && RecordPeriod > 0)
             {
                 //清0秒數　
                 LastRecordTime = LastRecordTime.AddSeconds((LastRecordTime.Second % RecordPeriod) * -1);

@@ -63,10 +63,20 @@ namespace Monitor_AP_PV_Inverter
 
         /// <summary>
         /// Values are written straight into the shared settings, and the form closes only after
-        /// every field has been stored.
+        /// every field has been stored. A number box that does not convert stores nothing and
+        /// keeps the form open.
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            byte slaveID;
+            UInt16 number;
+            if ((textBoxSlaveID.Text != "" && !byte.TryParse(textBoxSlaveID.Text, out slaveID))
+                || (textBoxStartAddress.Text != "" && !UInt16.TryParse(textBoxStartAddress.Text, out number))
+                || (textBoxRegisterQuantity.Text != "" && !UInt16.TryParse(textBoxRegisterQuantity.Text, out number)))
+            {
+                MessageBox.Show("Plaese fill all fields");
+                return;
+            }
             if(comboBoxPort.SelectedIndex !=-1)
                 mainform.globe.globesetting.Port = comboBoxPort.SelectedItem.ToString();
             if (comboBoxBaudrate.SelectedIndex != -1)

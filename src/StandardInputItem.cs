@@ -46,6 +46,8 @@ namespace Monitor_AP_PV_Inverter
             if (InputType == "Textbox")
             {
                 System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip();
+                // The tooltip goes with the row when a page is rebuilt.
+                this.Disposed += delegate { ToolTip1.Dispose(); };
                 ToolTip1.AutomaticDelay = 100;
                 this.label1.Name = "Title" + itemname;
                 this.label1.Text = itemTitletext;
@@ -126,6 +128,8 @@ namespace Monitor_AP_PV_Inverter
             else if (InputType == "ComplexboxDegree")
             {
                 System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip();
+                // The tooltip goes with the row when a page is rebuilt.
+                this.Disposed += delegate { ToolTip1.Dispose(); };
                 ToolTip1.AutomaticDelay = 100;
                 
                 this.label1.Name = "Title" + itemname;
@@ -476,8 +480,7 @@ namespace Monitor_AP_PV_Inverter
 
         /// <summary>
         /// Same checks as CheckInputValue, but reads comboBox1.SelectedIndex directly. When called
-        /// off the UI thread it runs itself through Invoke and then returns false, so the caller
-        /// never gets the marshalled result.
+        /// off the UI thread it runs itself through Invoke and returns that call's result.
         /// </summary>
         public Boolean DoGetGUIUpdateCheckInputValue()
         {
@@ -486,8 +489,7 @@ namespace Monitor_AP_PV_Inverter
                 if (this.InvokeRequired)
                 {
                     GetGUIUpdateCheckInputValue d = new GetGUIUpdateCheckInputValue(DoGetGUIUpdateCheckInputValue);
-                    this.Invoke(d, new object[] { });
-                    return false;
+                    return (Boolean)this.Invoke(d, new object[] { });
                 }
                 else
                 {

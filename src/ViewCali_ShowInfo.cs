@@ -20,7 +20,10 @@ namespace Monitor_AP_PV_Inverter
             {
                 MainForm.CalibrationItemType item = main.CalibrationItemTypeTable[i];
 
-                GetSlopeOffsetFn1(item.index);
+                // An item whose slope and offset could not be worked out keeps the error mark in
+                // its line, ahead of the values it still holds.
+                if (!GetSlopeOffsetFn1(item.index))
+                    strinfo += "error:" + item.Name + " ";
                 // Reloads the entry from the table after GetSlopeOffsetFn1 has saved it. The local
                 // copy taken above still holds the old Slope and Offset, so printing it would show
                 // stale values.
@@ -44,7 +47,7 @@ namespace Monitor_AP_PV_Inverter
            
         }
 
-        public void GetSlopeOffsetFn1(MainForm.CalibrationItemIndex CaliItemIndex)
+        public bool GetSlopeOffsetFn1(MainForm.CalibrationItemIndex CaliItemIndex)
 		{
 			  MainForm.CalibrationItemType item =  main.GetCalibrationItemByIndex(CaliItemIndex);
               try
@@ -58,9 +61,9 @@ namespace Monitor_AP_PV_Inverter
                   VIN_AD_L = Math.Floor(VIN_AD_L);
                   VIN_AD_H = Math.Floor(VIN_AD_H);
 
-                  // Assigns Slope only to be replaced by the floored value below. Convert.ToUInt16
-                  // rounds half to even and throws on a negative result or one above 65535.
-                  item.Slope = System.Convert.ToUInt16((item.AnalogyInputValueH - item.AnalogyInputValueL) * System.Convert.ToDecimal(4096) / (VIN_AD_H - VIN_AD_L));
+                  // Assigns Slope only to be replaced by the same floored value below.
+                  // Convert.ToUInt16 throws on a negative result or one above 65535.
+                  item.Slope = System.Convert.ToUInt16(Math.Floor((item.AnalogyInputValueH - item.AnalogyInputValueL) * System.Convert.ToDecimal(4096) / (VIN_AD_H - VIN_AD_L)));
 
                   item.Slope = System.Convert.ToUInt16(Math.Floor((item.AnalogyInputValueH - item.AnalogyInputValueL) * System.Convert.ToDecimal(4096) / (VIN_AD_H - VIN_AD_L)));
 
@@ -68,15 +71,16 @@ namespace Monitor_AP_PV_Inverter
                   // Slope 4096, AD 50 and input 55 give Offset 5. The value must fit in Int16.
                   item.Offset = System.Convert.ToInt16(Math.Round(item.AnalogyInputValueL - (VIN_AD_L * System.Convert.ToDecimal(item.Slope) / (Convert.ToDecimal(4096)))));
                   // Saves only when every conversion succeeds. If VIN_AD_H equals VIN_AD_L, the
-                  // division throws, the catch runs, and nothing is stored.
+                  // division throws, the catch runs, nothing is stored and false is returned.
                   main.SaveCalibrationItem(item);
-
+                  return true;
               }
               catch (Exception)
               {
-                  // Replaces the whole label text. Because OnRefresh writes the label again right
-                  // after this call, this message is overwritten.
+                  // Replaces the whole label text. OnRefresh writes the label again right after
+                  // this call and keeps the error in the item's line.
                   labInfo.Text = "error:" + item.Name;
+                  return false;
               }
 
 

@@ -94,8 +94,7 @@ namespace Monitor_AP_PV_Inverter
         {
             Control c = main.DoGUIFindControlOfRegisterPage(textboxname);
             // c is dereferenced without a check, so the lookup must find a control. An empty box
-            // returns an empty string, and Convert.ToDecimal throws on that string when called
-            // from btnReadData_Click.
+            // returns an empty string, which btnReadData_Click reports before converting.
             if (c.Text != "")
                 return c.Text;
             return "";
@@ -103,6 +102,16 @@ namespace Monitor_AP_PV_Inverter
         }
         private void btnReadData_Click(object sender, EventArgs e)
         {
+            // Every meter value must be a number before any of them is saved or read against.
+            foreach (MainForm.CalibrationItemInfo info in DisplayCaliItems)
+            {
+                decimal meter;
+                if (!Decimal.TryParse(ReadStringFromTextBox("textbox" + info.CaliItem.Name), out meter))
+                {
+                    DoGUIUpdateStatus(string.Format("Please Check {0}", info.CaliItem.Name));
+                    return;
+                }
+            }
             foreach (MainForm.CalibrationItemInfo info in DisplayCaliItems)
             {
 

@@ -84,6 +84,16 @@ namespace Monitor_AP_PV_Inverter
         private void btnReadData_Click(object sender, EventArgs e)
         {
             // The meter values typed for this step become the reference side named by HighLow.
+            // Every one must be a number before any of them is saved or read against.
+            foreach (MainForm.CalibrationItemInfo info in DisplayCaliItems)
+            {
+                decimal meter;
+                if (!Decimal.TryParse(main.DoGUIFindControlOfRegisterPage("textbox" + info.CaliItem.Name).Text, out meter))
+                {
+                    DoGUIUpdateStatus(string.Format("Please Check {0}", info.CaliItem.Name));
+                    return;
+                }
+            }
             foreach (MainForm.CalibrationItemInfo info in DisplayCaliItems)
             {
                 MainForm.CalibrationItemType item = main.GetCalibrationItemByIndex(info.CaliItem.index);

@@ -31,10 +31,15 @@ namespace HyBridRDTool.Tests
                         Assert.Contains("/dev/ttyUSB9", ports.Items.Cast<string>());
                         ports.SelectedItem = "/dev/ttyUSB9";
                         Reflect.Get<ComboBox>(options, "comboBoxBaudrate").SelectedItem = "9600";
-                        Reflect.Get<TextBox>(options, "textBoxSlaveID").Text = "3";
+                        Reflect.Get<TextBox>(options, "textBoxSlaveID").Text = "300";
                         Reflect.Get<TextBox>(options, "textBoxStartAddress").Text = "160";
                         Reflect.Get<TextBox>(options, "textBoxRegisterQuantity").Text = "5";
                     }));
+                    // A slave ID above 255 stores nothing and keeps the dialog open.
+                    options.BeginInvoke((Action)(() => Reflect.Get<Button>(options, "buttonOK").PerformClick()));
+                    Assert.Equal("Plaese fill all fields", Dialogs.Message());
+                    Assert.Equal(App.Port, app.Globe.globesetting.Port);
+                    options.Invoke((Action)(() => Reflect.Get<TextBox>(options, "textBoxSlaveID").Text = "3"));
                     Dialogs.Click(options, Reflect.Get<Button>(options, "buttonOK"));
                     Ui.Until(() => app.Globe.globesetting.Port == "/dev/ttyUSB9", "OK to store the port");
                     App.Close(app.Form);
