@@ -45,8 +45,8 @@ namespace Monitor_AP_PV_Inverter
                     break;
                 }
 
-                // Totals and counts are cleared at the start of every pass, so each pass averages
-                // only the readings gathered within that pass.
+                // Each pass clears the last reading. Totals and counts are cleared only before the
+                // first answered pass, so the mean and the deviation check cover every pass.
                 foreach (CalibrationItemInfo caliIteminfo in DisplayCaliItems)
                 {
                     CalibrationItemInfo iteminfo = caliIteminfo;
@@ -54,8 +54,11 @@ namespace Monitor_AP_PV_Inverter
                     itemInCaliItem.DigitalValueReceived = false;
                     itemInCaliItem.DigitalValueLast = 0x00;
                     //以新讀取時先把Total ,Totalcount ==0;
-                    itemInCaliItem.DigitalValueTotal = 0x00;
-                    itemInCaliItem.DigitalValueTotalCount = 0x00;
+                    if (ProcessCount == 0)
+                    {
+                        itemInCaliItem.DigitalValueTotal = 0x00;
+                        itemInCaliItem.DigitalValueTotalCount = 0x00;
+                    }
                     SaveCalibrationItem(itemInCaliItem);
                 }
 
@@ -112,16 +115,16 @@ namespace Monitor_AP_PV_Inverter
             }
 
 
-            // Success requires the last pass to end with no pending failure; any leftover
-            // Failcount, even one, makes the whole read fail.
-            if (Failcount == 0)
+            // Success requires the last pass to end with no pending failure, and every item to
+            // hold at least one reading; any leftover Failcount, even one, makes the whole read
+            // fail.
+            if (Failcount == 0 && DisplayCaliItems.All(info => GetCalibrationItemByIndex(info.CaliItem.index).DigitalValueTotalCount > 0))
             {
                 foreach (CalibrationItemInfo caliIteminfo in DisplayCaliItems)
                 {
                     CalibrationItemInfo iteminfo = caliIteminfo;
                     CalibrationItemType itemInCaliItem = GetCalibrationItemByIndex(iteminfo.CaliItem.index);
-                    // Divides by DigitalValueTotalCount; an item that never received a value in
-                    // the final pass has a count of zero here, and the division throws.
+                    // Divides by DigitalValueTotalCount, which the check above keeps above zero.
                     uint value = itemInCaliItem.DigitalValueTotal / itemInCaliItem.DigitalValueTotalCount ;
                     if (iteminfo.HighLow == CalibrationItemHighLow.High)
                         itemInCaliItem.DigitalReadValueH = value;
@@ -175,7 +178,10 @@ namespace Monitor_AP_PV_Inverter
                     // an empty table afterwards means no device answered.
                     waitRegisterProcessEnd.WaitOne(300 * 1000);
                     if (mb.mainform.DeviceAddressTable.Count < 1)
+                    {
+                        SetReadOrWriting(false);
                         return false;
+                    }
                     else
                         globe.globesetting.SlaveID = (byte)mb.mainform.DeviceAddressTable[0].Address;
                 }
@@ -189,7 +195,7 @@ namespace Monitor_AP_PV_Inverter
                 tRegisterProcess.Start();
 
                 waitRegisterProcessEnd.WaitOne(300 * 1000);
-                if (mb.mainform.DeviceAddressTable.Count < 1) return false;
+                if (mb.mainform.DeviceAddressTable.Count < 1) { SetReadOrWriting(false); return false; }
                 else globe.globesetting.SlaveID = (byte)mb.mainform.DeviceAddressTable[0].Address;
             
             }
@@ -230,9 +236,6 @@ namespace Monitor_AP_PV_Inverter
                 itemInCaliItem = GetCalibrationItemByIndex(((CalibrationItemInfo)o).CaliItem.index);
                 if (itemInCaliItem.DigitalValueReceived)
                 {
-                    //測試
-                    if (((CalibrationItemInfo)o).HighLow == CalibrationItemHighLow.High) itemInCaliItem.DigitalValueLast = (uint)random.Next(16080, 16112);
-                    else if (((CalibrationItemInfo)o).HighLow == CalibrationItemHighLow.Low) itemInCaliItem.DigitalValueLast = (uint)random.Next(7456, 7488);
                     //與目前平均值相差超過平均值的 1/10 則不計算
                     if (itemInCaliItem.DigitalValueTotalCount >= 1)
                     {
@@ -271,8 +274,8 @@ namespace Monitor_AP_PV_Inverter
             }
             else
             {
-                // Returns with the read/write flag still set to true, as SetReadOrWriting(false)
-                // is only reached on success.
+                // The read/write flag is released on failure as well.
+                SetReadOrWriting(false);
                 return false;
             }
 

@@ -172,7 +172,9 @@ namespace Monitor_AP_PV_Inverter
 		void ConnectionSetting_Click(object sender, EventArgs e)
 		{
 			options=new OptionsForm(this); 
-			options.ShowDialog(new Form()); 
+			// The hidden owner is released once the dialog closes.
+			using (Form owner = new Form())
+				options.ShowDialog(owner);
 		}
 		
 		#region Cross Thread Access GUI
@@ -858,8 +860,10 @@ namespace Monitor_AP_PV_Inverter
 		            // SlaveID, all taken from the loaded settings.
 		            mb.SendReadSingleRegisterFC3(globe.globesetting.SlaveID, globe.globesetting.StartAddress, globe.globesetting.RegisterQuantity);
 		        }
-		        catch (Exception)
+		        catch (Exception ex)
 		        {
+		            // The failed send goes to the debug log; the caller then sees no reply.
+		            globe.debuglog.DEBUG(ex.Message);
 		        }
 		    }
 		    ReadOrWriting = false;

@@ -28,7 +28,10 @@ namespace Monitor_AP_PV_Inverter
 
                 // ShowDialog blocks this thread until the picker closes, so the check below sees
                 // the final choice.
-                selectdevice.ShowDialog(new Form());
+                // The picker and its hidden owner are released once it closes.
+                using (Form owner = new Form())
+                    selectdevice.ShowDialog(owner);
+                selectdevice.Dispose();
 
                 if (globe.globesetting.SelectedSlaveID != 0)
                 {
@@ -104,9 +107,8 @@ namespace Monitor_AP_PV_Inverter
             CallbackHandleResponse = new ResponseCallbackType(SaveParameterToTextbox);
 
 
-            // The count comes from DeviceInfoParmeterTable whatever block param.name names, so at
-            // most that many fields are blanked.
-            ClearTabParameterSettingTextBox(param.name, (UInt32)DeviceInfoParmeterTable.ToList().Count);
+            // availableparametercount is the number of fields of the block param.name names.
+            ClearTabParameterSettingTextBox(param.name, param.availableparametercount);
 
             if (param.registermode == RegisterMode.All)
             {
@@ -508,10 +510,12 @@ namespace Monitor_AP_PV_Inverter
         /// </summary>
         private void ClearTabParameterSettingTextBox(String name, UInt32 Length)
         {
+            // The field types come from the table of the block that name names.
+            ParmeterTableType[] table = name == RemoteSettingInfoName ? RemoteSettingInfoParmeterTable : name == RemoteRealTimeSettingInfoName ? RemoteRealTimeSettingInfoParmeterTable : name == RTCInfoName ? RTCInfoParmeterTable : DeviceInfoParmeterTable;
             for (UInt32 i = 1; i <= Length; i++)
             {
-                if (DeviceInfoParmeterTable[i - 1].InputType == "Textbox") DoGUISetStandardInputItem(name + i.ToString(), "");
-                else if (DeviceInfoParmeterTable[i - 1].InputType.Contains("Complexbox")) DoGUISetStandardInputItem(name + i.ToString(), "");
+                if (table[i - 1].InputType == "Textbox") DoGUISetStandardInputItem(name + i.ToString(), "");
+                else if (table[i - 1].InputType.Contains("Complexbox")) DoGUISetStandardInputItem(name + i.ToString(), "");
             }
         }
         /// <summary>
@@ -968,7 +972,7 @@ namespace Monitor_AP_PV_Inverter
                             }
 
                             // Index 0 needs at least one unit folder. With none it throws, and the
-                            // outer catch then skips the rest of the setup.
+                            // catch below skips the year list.
                             comboBox_DeviceID.SelectedIndex = 0;
 
                     //Get the YearFolder
@@ -983,7 +987,9 @@ namespace Monitor_AP_PV_Inverter
                                 comboBox_Chartyear.Items.Add(Path.GetFileNameWithoutExtension(FolderPath));
                             }
                         }
-                        catch (PathTooLongException e)
+                        // No History folder yet, or no unit in it, leaves the lists empty; the
+                        // power type and axis lists below are filled all the same.
+                        catch (Exception e)
                         {
                             Console.WriteLine(e.Message);
                         }
@@ -1013,6 +1019,9 @@ namespace Monitor_AP_PV_Inverter
 
 
                             string[] Dirs = Directory.GetDirectories(StorePath);
+                            // Clearing the items drops the selection, so it is put back below when
+                            // the connected unit has no folder.
+                            object SelectedDevice = comboBox_DeviceID.SelectedItem;
                             comboBox_DeviceID.Items.Clear();
 
 
@@ -1034,6 +1043,8 @@ namespace Monitor_AP_PV_Inverter
                                     comboBox_DeviceID.SelectedIndex = i;
                                 }
                             }
+                            if (comboBox_DeviceID.SelectedIndex == -1)
+                                comboBox_DeviceID.SelectedItem = SelectedDevice;
 
                             //Find the current device
                             SelectedDeviceIDName = comboBox_DeviceID.SelectedItem.ToString();
@@ -1233,9 +1244,10 @@ namespace Monitor_AP_PV_Inverter
                 }
 
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-                
+                // Reported as the inner catches do; at start the debug log does not exist yet.
+                Console.WriteLine(ex.Message);
             }
 
         }

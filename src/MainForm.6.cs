@@ -724,13 +724,13 @@ namespace Monitor_AP_PV_Inverter
                         writer.Write(data, 0, data.Length);
                     }
 
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                    // The reply is decoded as Windows-1252.
+                    // The reply is decoded as Windows-1252. Response and reader are closed even
+                    // when reading the reply fails.
                     Encoding enc = Encoding.GetEncoding(1252);
-                    StreamReader loResponseStream = new StreamReader(response.GetResponseStream(), enc);
-                    string result2 = loResponseStream.ReadToEnd();
-                    loResponseStream.Close();
-                    response.Close();
+                    string result2;
+                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                    using (StreamReader loResponseStream = new StreamReader(response.GetResponseStream(), enc))
+                        result2 = loResponseStream.ReadToEnd();
                     TimeSpan use_time = DateTime.Now - begin_time;
 
                     // Success is judged only by this text in the reply, not by the HTTP status.
@@ -793,9 +793,8 @@ namespace Monitor_AP_PV_Inverter
         /// Fills Value two bytes per item, high byte first. A blank or invalid item fails the whole
         /// read. Checkbox items do not advance readmode; they OR or clear bit getcheckboxindex of
         /// the current word, where bits 0..7 go in the low byte and 8..15 in the high byte, and an
-        /// index of 16 or more fails. Textbox, Combobox and Complexbox items write at i*2 while
-        /// checkboxes use readmode*2, so the two offsets only agree while no checkbox comes before
-        /// them.
+        /// index of 16 or more fails. A run of checkboxes fills one word, and every other item
+        /// writes at readmode*2, the word after the ones before it.
         /// </summary>
         public bool ReadDataFromStandardInputItems(string itemname, int length, ref byte[] Value)
         {
@@ -805,13 +804,16 @@ namespace Monitor_AP_PV_Inverter
             {
                 StandardInputItem item = (StandardInputItem)DoGUIFindControlOfRegisterPage(itemname + (i + 1).ToString());
 
+                // The checkboxes before this item shared one word; this item takes the next.
+                if (inputtype == "Checkbox" && item.getinputtype() != "Checkbox")
+                    readmode++;
                 inputtype = item.getinputtype();
                 if (item.getinputtype() == "Textbox")
                 {
                     if (item.getstrvalue() != "" && item.ok)
                     {
-                        Value[i * 2] = item.getbytevalue()[0];
-                        Value[i * 2 + 1] = item.getbytevalue()[1];
+                        Value[readmode * 2] = item.getbytevalue()[0];
+                        Value[readmode * 2 + 1] = item.getbytevalue()[1];
                     }
                     else
                     {
@@ -852,8 +854,8 @@ namespace Monitor_AP_PV_Inverter
                 {
                     if (item.getstrvalue() != "" && item.ok)
                     {
-                        Value[i * 2] = item.getbytevalue()[0];
-                        Value[i * 2 + 1] = item.getbytevalue()[1];
+                        Value[readmode * 2] = item.getbytevalue()[0];
+                        Value[readmode * 2 + 1] = item.getbytevalue()[1];
                     }
                     else
                     {
@@ -865,8 +867,8 @@ namespace Monitor_AP_PV_Inverter
                 {
                     if (item.getstrvalue() != "" && item.ok)
                     {
-                        Value[i * 2] = item.getbytevalue()[0];
-                        Value[i * 2 + 1] = item.getbytevalue()[1];
+                        Value[readmode * 2] = item.getbytevalue()[0];
+                        Value[readmode * 2 + 1] = item.getbytevalue()[1];
                     }
                     else
                     {

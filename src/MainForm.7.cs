@@ -14,7 +14,8 @@ namespace Monitor_AP_PV_Inverter
         /// <summary>
         /// Loads a CSV parameter set into one inverter. All four read blocks run first, then all
         /// five write blocks in the same order. A failed block only updates its result label; the
-        /// later blocks still run.
+        /// later blocks still run, but no write runs after a failed read when the file leaves a
+        /// value empty.
         /// </summary>
         public void SetCSVParameter(object o)
         {
@@ -68,9 +69,11 @@ namespace Monitor_AP_PV_Inverter
             // write phase below uses the same start addresses.
             BuildReadMessage(slaveid, 1, 15);
             bool success = SendReadRegisterByModbus(5);
+            bool readFailed = false;
             if (!success)
             {
                 DoGUISetpanelParaCheckResultStatus("labelID_DataParameter_Result", "Read Device Info failed");
+                readFailed = true;
             }
 
 
@@ -80,6 +83,7 @@ namespace Monitor_AP_PV_Inverter
             if (!success)
             {
                 DoGUISetpanelParaCheckResultStatus("labelSet_InfoParameter_Result", "Read Set Info failed");
+                readFailed = true;
             }
 
             BuildReadMessage(slaveid, 80, CaliInfoData1Length);
@@ -87,6 +91,7 @@ namespace Monitor_AP_PV_Inverter
             if (!success)
             {
                 DoGUISetpanelParaCheckResultStatus("labelCalibration_Info1Parameter_Result", "Read Cali1 Info failed");
+                readFailed = true;
             }
 
             BuildReadMessage(slaveid, 109, CaliInfoData2Length);
@@ -94,6 +99,7 @@ namespace Monitor_AP_PV_Inverter
             if (!success)
             {
                 DoGUISetpanelParaCheckResultStatus("labelCalibration_Info2Parameter_Result", "Read Cali2 Info failed");
+                readFailed = true;
             }
 
             BuildReadMessage(slaveid, 144, 16);
@@ -101,10 +107,17 @@ namespace Monitor_AP_PV_Inverter
             if (!success)
             {
                 DoGUISetpanelParaCheckResultStatus("labelRemote_Setting_InfoParameter_Result", "Read Remote Setting failed");
+                readFailed = true;
             }
 
 
-           
+            // A value left empty in the file is taken from what the device returned, so nothing is
+            // written when a read failed and the file leaves a value empty.
+            if (readFailed && globe.ID_Data_Parameter.Concat(globe.Set_Info_Parameter).Concat(globe.Calibration_Info_Parameter).Concat(globe.Remote_Setting_Info_Parameter).Any(parameter => parameter.Value == null))
+            {
+                DoGUIParameterSettingEnableBtn(true);
+                return;
+            }
             //then write
             ///DeviceInfo write
             success = true;
@@ -705,7 +718,7 @@ namespace Monitor_AP_PV_Inverter
         /// <summary>
         /// Spins until no other read or write holds the port, then claims it. The send loop stops
         /// after three sends, 2 s apart, unless another thread sets bWriteSuccessful. Exceptions
-        /// are swallowed, and the flag is always released.
+        /// go to the debug log, and the flag is always released.
         /// </summary>
         private void WriteMultiRegisterByModbus()
         {
@@ -740,7 +753,7 @@ namespace Monitor_AP_PV_Inverter
                     }
                     catch (Exception ex)
                     {
-
+                        globe.debuglog.DEBUG(ex.Message);
                     }
                 }
             }
@@ -845,7 +858,10 @@ namespace Monitor_AP_PV_Inverter
                 // 0 means no selection, so it is cleared before the dialog and checked afterwards.
                 globe.globesetting.SelectedSlaveID = 0;
                 SelectDeviceForm selectDeviceForm = new SelectDeviceForm(this, "Upgrade");
-                selectDeviceForm.ShowDialog(new Form());
+                // The picker and its hidden owner are released once it closes.
+                using (Form owner = new Form())
+                    selectDeviceForm.ShowDialog(owner);
+                selectDeviceForm.Dispose();
                 if (globe.globesetting.SelectedSlaveID != 0)
                 {
                     globe.globesetting.SlaveID = globe.globesetting.SelectedSlaveID;
@@ -910,6 +926,8 @@ namespace Monitor_AP_PV_Inverter
                 wait.WaitOne(1000);
 
             }
+            // The programmer has exited; its process handle is released.
+            LaunchFirmwareApp.Dispose();
 
             if (StopAll == true)
                 return;
@@ -943,7 +961,10 @@ namespace Monitor_AP_PV_Inverter
             {
                 globe.globesetting.SelectedSlaveID = 0;
                 SelectDeviceForm selectDeviceForm = new SelectDeviceForm(this, "Upgrade");
-                selectDeviceForm.ShowDialog(new Form());
+                // The picker and its hidden owner are released once it closes.
+                using (Form owner = new Form())
+                    selectDeviceForm.ShowDialog(owner);
+                selectDeviceForm.Dispose();
                 if (globe.globesetting.SelectedSlaveID != 0)
                 {
                     globe.globesetting.SlaveID = globe.globesetting.SelectedSlaveID;
@@ -1004,6 +1025,8 @@ namespace Monitor_AP_PV_Inverter
                 wait.WaitOne(1000);
 
             }
+            // The programmer has exited; its process handle is released.
+            LaunchFirmwareApp.Dispose();
 
             if (StopAll == true)
                 return;
@@ -1064,6 +1087,8 @@ namespace Monitor_AP_PV_Inverter
                 wait.WaitOne(1000);
 
             }
+            // The programmer has exited; its process handle is released.
+            LaunchFirmwareApp.Dispose();
 
             DoGUIEnableAllBtn(true);
         }

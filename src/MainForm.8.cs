@@ -36,7 +36,10 @@ namespace Monitor_AP_PV_Inverter
                         SelectDeviceForm selectDeviceForm = new SelectDeviceForm(this, "Upgrade");
                         // An owner Form is created here because this runs off the UI thread;
                         // ShowDialog blocks this worker until the dialog closes.
-                        selectDeviceForm.ShowDialog(new Form()); // modal
+                        // Both are released once the dialog closes.
+                        using (Form owner = new Form())
+                            selectDeviceForm.ShowDialog(owner); // modal
+                        selectDeviceForm.Dispose();
                     }
 
                     if (StopAll) return;
@@ -109,6 +112,8 @@ namespace Monitor_AP_PV_Inverter
                     DoGUIEnableAllBtn(false);
                     wait.Reset(); wait.WaitOne(1000);
                 }
+                // The programmer has exited; its process handle is released.
+                process.Dispose();
                 if (StopAll) return;
                 DoGUIEnableAllBtn(true);
             }
@@ -119,14 +124,17 @@ namespace Monitor_AP_PV_Inverter
         /// </summary>
         public bool IsProcessOpen(string name)
         {
+            bool open = false;
+            // Every process object fetched is released, the match included.
             foreach (Process clsProcess in Process.GetProcesses())
             {
                 if (clsProcess.ProcessName.Contains(name))
                 {
-                    return true;
+                    open = true;
                 }
+                clsProcess.Dispose();
             }
-            return false;
+            return open;
         }
         /// <summary>
         /// Three coil writes in fixed order: 4096 on, 4097 off, then 4112 on. The first two each
@@ -720,7 +728,7 @@ namespace Monitor_AP_PV_Inverter
         /// <summary>
         /// Parameter.txt must sit beside the executable. Each line is a name then comma-separated
         /// values, hex when they contain 0x. Value is the running line index. Reading stops at the
-        /// first empty line; a value that does not parse throws, and the reader is not closed.
+        /// first empty line; a value that does not parse throws, after the reader is closed.
         /// </summary>
         private void InitParameterTable()
         {
@@ -731,28 +739,31 @@ namespace Monitor_AP_PV_Inverter
                 return;
             }
 
-            StreamReader sr = new StreamReader(ParameterName);
-            string strLine = "";
-            UInt32 index = 0;
-            strLine = sr.ReadLine();
-            while (strLine != null && strLine.Length > 0)
+            // The reader is closed however the read ends.
+            using (StreamReader sr = new StreamReader(ParameterName))
             {
-                string[] str = new string[] { "," };
-                string[] items = strLine.Split(str, StringSplitOptions.RemoveEmptyEntries);
-                ComboboxItem item = new ComboboxItem();
-                item.Text = items[0];
-                item.Value = index++;
-                item.Array = new ushort[items.Length - 1];
-                for (int i = 1; i < items.Length; i++)
-                {
-                    // Example: "0x1F" gives 31 and "31" gives 31. Both must fit in UInt16.
-                    if (items[i].IndexOf("0x") != -1 || items[i].IndexOf("0X") != -1)
-                        item.Array[i - 1] = Convert.ToUInt16(items[i], 16);
-                    else item.Array[i - 1] = Convert.ToUInt16(items[i]);
-                }
-                CountryParameterTable.Add(item);
-
+                string strLine = "";
+                UInt32 index = 0;
                 strLine = sr.ReadLine();
+                while (strLine != null && strLine.Length > 0)
+                {
+                    string[] str = new string[] { "," };
+                    string[] items = strLine.Split(str, StringSplitOptions.RemoveEmptyEntries);
+                    ComboboxItem item = new ComboboxItem();
+                    item.Text = items[0];
+                    item.Value = index++;
+                    item.Array = new ushort[items.Length - 1];
+                    for (int i = 1; i < items.Length; i++)
+                    {
+                        // Example: "0x1F" gives 31 and "31" gives 31. Both must fit in UInt16.
+                        if (items[i].IndexOf("0x") != -1 || items[i].IndexOf("0X") != -1)
+                            item.Array[i - 1] = Convert.ToUInt16(items[i], 16);
+                        else item.Array[i - 1] = Convert.ToUInt16(items[i]);
+                    }
+                    CountryParameterTable.Add(item);
+
+                    strLine = sr.ReadLine();
+                }
             }
         }
 

@@ -450,7 +450,9 @@ namespace Monitor_AP_PV_Inverter
                     //read address
                     int index = 0;
                     // Empty address cells are dropped, so data holds one entry per non-empty
-                    // address, in column order.
+                    // address, in column order. columns keeps each column's entry in data, or -1
+                    // for an empty address, so names and values below land on their own address.
+                    List<int> columns = new List<int>();
                     foreach (string s in row)
                     {
                         if (s.Contains(ParameterName) && s.Contains("Address"))
@@ -459,9 +461,14 @@ namespace Monitor_AP_PV_Inverter
                         }
                         else if (s != "")
                         {
+                            columns.Add(data.Count);
                             ParameterTable parametertable = new ParameterTable();
                             parametertable.SetParameterAddress(s);
                             data.Add(parametertable);
+                        }
+                        else
+                        {
+                            columns.Add(-1);
                         }
                     }
 
@@ -483,12 +490,13 @@ namespace Monitor_AP_PV_Inverter
                         }
                         else
                         {
-                            if (s != "")
+                            if (s != "" && index < columns.Count && columns[index] >= 0)
                             {
-                                data[index].SetParameterName(s);
+                                data[columns[index]].SetParameterName(s);
                             }
                             // Here index also advances on empty cells, so names and values are
-                            // matched to addresses by column position.
+                            // matched to addresses by column position; a column without an
+                            // address is skipped.
                             index++;
                         }
                     }
@@ -505,9 +513,9 @@ namespace Monitor_AP_PV_Inverter
                         }
                         else
                         {
-                            if (s != "")
+                            if (s != "" && index < columns.Count && columns[index] >= 0)
                             {
-                                data[index].SetParameterValue(s);
+                                data[columns[index]].SetParameterValue(s);
                             }
                             index++;
                         }
@@ -577,15 +585,15 @@ namespace Monitor_AP_PV_Inverter
             }
             //clear all data
             globe.Set_Info_Parameter.Clear();
-            // Each call overwrites ReadCsvFileStatus, so the error branch below tests only the
-            // last read, Remote Setting Info.
-            globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Set Info", ref globe.Set_Info_Parameter, ref globe.CsvParameterVersion);
+            // Each call keeps an earlier failure, so the error branch below sees a failure of any
+            // of the four reads.
+            globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Set Info", ref globe.Set_Info_Parameter, ref globe.CsvParameterVersion);
 
             globe.Calibration_Info_Parameter.Clear();
-            globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Calibration Info", ref globe.Calibration_Info_Parameter, ref globe.CsvParameterVersion);
+            globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Calibration Info", ref globe.Calibration_Info_Parameter, ref globe.CsvParameterVersion);
 
             globe.Remote_Setting_Info_Parameter.Clear();
-            globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Remote Setting Info", ref globe.Remote_Setting_Info_Parameter, ref globe.CsvParameterVersion);
+            globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Remote Setting Info", ref globe.Remote_Setting_Info_Parameter, ref globe.CsvParameterVersion);
             //if something wrong
             if (globe.ReadCsvFileStatus == 0)
             {
@@ -596,6 +604,17 @@ namespace Monitor_AP_PV_Inverter
             else
             {
                 //clear parameter panel
+                // The last check's tooltips, labels and the labels' own fonts are released first.
+                foreach (ToolTip[] tooltips in new ToolTip[][] { tooltipID_DataParameterName, tooltipSet_InfoParameterName, tooltipCalibration_InfoParameterName, tooltipRemote_Setting_InfoParameterName })
+                    if (tooltips != null) foreach (ToolTip tooltip in tooltips) tooltip.Dispose();
+                Control[] oldLabels = new Control[panelParaCheckResult.Controls.Count];
+                panelParaCheckResult.Controls.CopyTo(oldLabels, 0);
+                foreach (Control oldLabel in oldLabels)
+                {
+                    Font font = oldLabel.Font;
+                    oldLabel.Dispose();
+                    if (font != panelParaCheckResult.Font) font.Dispose();
+                }
                 panelParaCheckResult.Controls.Clear();
 
                 //greate parameter table

@@ -504,6 +504,11 @@ namespace Monitor_AP_PV_Inverter
                 {
                     globe.debuglog.DEBUG(ex.Message);
                 }
+                finally
+                {
+                    // Released whether the slave answered or not.
+                    this.SetReadOrWriting(false);
+                }
             }
             this.SetReadOrWriting(false);
             return false;

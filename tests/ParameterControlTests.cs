@@ -42,6 +42,22 @@ namespace HyBridRDTool.Tests
                 Assert.NotEqual(Color.Red, Ui.Run(() => same.ForeColor));
                 // The EEPROM Version entry expects the file's version, 1.2 as 12.
                 Assert.Equal("12", Ui.Run(() => Label(app, "labelID_DataParameterValue9").Text));
+
+                // A blank column in the Remote Setting rows leaves each name and value on its
+                // address, and the labels of the last check are released.
+                string original = File.ReadAllText(Csv);
+                try
+                {
+                    File.WriteAllText(Csv, original.Replace("Info Address,144,", "Info Address,,144,").Replace("Info Name,Operation", "Info Name,,Operation").Replace("Info Value,1,17", "Info Value,,1,17"));
+                    app.Click("buttonParameterCheck");
+                    WaitStatus(app, "labelRemote_Setting_InfoParameter_Result", "Remote Setting Check Done!!");
+                    Assert.True(changed.IsDisposed);
+                    Assert.Equal(new[] { "145", "17", "151", "50", "77" }, Ui.Run(() => new[] { "Address1", "Value1", "Address7", "Value7", "DeviceRead7" }.Select(l => Label(app, "labelRemote_Setting_InfoParameter" + l).Text).ToArray()));
+                }
+                finally
+                {
+                    File.WriteAllText(Csv, original);
+                }
             }
         }
 
@@ -66,6 +82,32 @@ namespace HyBridRDTool.Tests
         }
 
         [Fact]
+        public void FailedReadWithAValueLeftEmptyInTheFileWritesNothing()
+        {
+            string original = File.ReadAllText(Csv);
+            try
+            {
+                // Register 145 has no value in the file, so the write would take the device's.
+                File.WriteAllText(Csv, original.Replace("Info Value,1,17,", "Info Value,1,,"));
+                using (var sim = new Sim(App.Port))
+                using (var app = new App(2))
+                {
+                    sim.Set(0, 144, 5);
+                    sim.Mute(true);
+                    app.Click("buttonParameterWrite");
+                    WaitStatus(app, "labelRemote_Setting_InfoParameter_Result", "Read Remote Setting failed");
+                    sim.Mute(false);
+                    Ui.Until(() => Ui.Run(() => app.Find("buttonParameterWrite").Enabled), "the write to end", 60);
+                    Assert.Equal(new ushort[] { 5, 17 }, sim.Get(0, 144, 2));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(Csv, original);
+            }
+        }
+
+        [Fact]
         public void FileWithoutTheSetsIsReportedAndNothingRuns()
         {
             string original = File.ReadAllText(Csv);
@@ -78,6 +120,12 @@ namespace HyBridRDTool.Tests
                     Ui.Until(() => app.Text("labelCSVParameterVersion") == "error", "the version label to say error");
                     Assert.True(Ui.Run(() => app.Find("buttonParameterCheck").Enabled));
                     Assert.Equal("--", Ui.Run(() => Label(app, "labelID_DataParameterDeviceRead0").Text));
+
+                    // A sheet that lacks one earlier set is an error too, though the last set reads.
+                    File.WriteAllText(Csv, original.Replace("Set Info", "Other Info"));
+                    Ui.Run(() => app.Find("labelCSVParameterVersion").Text = "");
+                    app.Click("buttonParameterCheck");
+                    Ui.Until(() => app.Text("labelCSVParameterVersion") == "error", "the version label to say error again");
                 }
             }
             finally
