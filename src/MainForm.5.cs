@@ -313,9 +313,9 @@ namespace Monitor_AP_PV_Inverter
                     //新的Chart檔案 需傳入path
                     if (globe.ChartDatawriter != null) globe.ChartDatawriter.Close();
                     InitChartFileFunction(DeviceAddressTable[0].ID);
-                    // The next file change is set one day after the save time that has just been
-                    // advanced.
-                    globe.ChangeFile_Data_time = globe.Save_Data_time.AddDays(1);
+                    // The next file change is the end (23:59:59) of the day of the save time that
+                    // has just been advanced.
+                    globe.ChangeFile_Data_time = globe.Save_Data_time.Date.AddDays(1).AddSeconds(-1);
                 }
             }
             #endregion
@@ -407,6 +407,12 @@ namespace Monitor_AP_PV_Inverter
                     if (TS_TS.TotalSeconds < 60)
                         globe.SpecifyAddressHistoryDatawriter.WriteRow(HistoryData);
                 }
+                else
+                {
+                    // The clock went back, or more than two periods passed (a clock change or a
+                    // sleep): the period starts again from now.
+                    globe.HistoryDataLastRecordTime = CurTime;
+                }
             }
         }
         #endregion
@@ -444,6 +450,10 @@ namespace Monitor_AP_PV_Inverter
                     System.TimeSpan TS_TS = System.DateTime.Now - globe.DataLastReceivedTime;//----初始化變數
                     if (TS_TS.TotalSeconds < 60)
                         globe.HistoryDatawriter.WriteRow(HistoryData);
+                }
+                else
+                {
+                    globe.HistoryDataLastRecordTime = CurTime;
                 }
             }
         }
@@ -534,14 +544,13 @@ namespace Monitor_AP_PV_Inverter
                         globe.ID_Data_Parameter[verflag].SetParameterValue(ver.ToString());
                     }
                     globe.Set_Info_Parameter.Clear();                                                    //----------------------------清空容器                  
-                    globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Set Info", ref globe.Set_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
+                    globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Set Info", ref globe.Set_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
                     globe.Calibration_Info_Parameter.Clear();                                                    //----------------------------清空容器                  
-                    globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Calibration Info", ref globe.Calibration_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
+                    globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Calibration Info", ref globe.Calibration_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
                     globe.Remote_Setting_Info_Parameter.Clear();                                                    //----------------------------清空容器                  
-                    globe.ReadCsvFileStatus = GetParameterfileDate("EEPROM_parameter", "Remote Setting Info", ref globe.Remote_Setting_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
+                    globe.ReadCsvFileStatus &= GetParameterfileDate("EEPROM_parameter", "Remote Setting Info", ref globe.Remote_Setting_Info_Parameter, ref globe.CsvParameterVersion);//------------------讀取檔案
 
-                    // The labels are built from the status of the last file read only, the Remote
-                    // Setting Info group.
+                    // The labels are built only when all four groups were read.
                     GreateParameterLabel(globe.ReadCsvFileStatus);
                     labelCSVParameterVersion.Text = globe.CsvParameterVersion;
                     break;

@@ -474,9 +474,8 @@ namespace Monitor_AP_PV_Inverter
                             dirFile = new System.IO.DirectoryInfo(pair_final);
                             foreach (var item_Acc in dirFile.GetFiles("*.csv"))
                             {
-                                // Sum_PAC_year is reused across files. A file that returns early
-                                // leaves its previous total in place, and that total is then added
-                                // again.
+                                // Sum_PAC_year is reused across files; each call writes its own
+                                // file's total into it.
                                 GetInverterHistoryDataFromFilezSum(dirFile + "\\" + item_Acc.Name, ValueName, ref Sum_PAC_year);
                                 result_year.Value += Sum_PAC_year.Value;
                                 result_year.SaveTime = Sum_PAC_year.SaveTime;
@@ -542,9 +541,9 @@ namespace Monitor_AP_PV_Inverter
                         zerofilezday = false;
                         i++;
                     }
-                    // With no day files, one zero point is added for each day from the 1st through
-                    // the 1st of the next month. The loop stops only when the date passes that
-                    // bound. A 30-day month gives 31 points.
+                    // With no day files, one zero point is added for each day of the month. The
+                    // loop stops when the date reaches the 1st of the next month, so a 30-day month
+                    // gives 30 points.
                     if (zerofilezday)
                     {
                         DateTime filemonth = new DateTime(Convert.ToInt32(DoGUIGetChartCombobox(mYear)), Convert.ToInt32(DoGUIGetChartCombobox(mMonth)), 1, 0, 59, 59);
@@ -557,7 +556,7 @@ namespace Monitor_AP_PV_Inverter
                             data.Add(Sum_PAC_day);
                             filemonth = filemonth.AddDays(1);
                             datecompare = DateTime.Compare(filemonth, lastday_month);
-                            if (datecompare > 0)
+                            if (datecompare >= 0)
                                 break;
                         }
                     }
@@ -627,13 +626,13 @@ namespace Monitor_AP_PV_Inverter
                 IFormatProvider culture = new CultureInfo("zh-TW", true);
                 DateTime timemp = DateTime.MinValue;
                 decimal Tagmp = 0;
+                bool badrow = false;
                 while (reader.ReadRow(row))
                 {
                     // A row shorter than either chosen column ends the whole read early. Rows
-                    // already added to data stay, and the temp copy is not deleted on this path,
-                    // so the next call removes it before copying again.
+                    // already added to data stay, and the temp copy is deleted below.
                     if (timecountindex >= row.Count || tagcountindex >= row.Count)
-                        return;
+                        break;
                     int i = 0;
                     foreach (string value in row)
                     {
@@ -648,11 +647,13 @@ namespace Monitor_AP_PV_Inverter
                         catch
                         {
                             // Any unparsable time or value stops the read at that row with no
-                            // error reported. Earlier rows are kept and the temp copy is left on
-                            // disk.
-                            return;
+                            // error reported. Earlier rows are kept.
+                            badrow = true;
+                            break;
                         }
                     }//foreach (string value in row)
+                    if (badrow)
+                        break;
                     Time_Value outputdata;
                     outputdata.SaveTime = timemp;
                     outputdata.Value = Tagmp;
@@ -666,8 +667,8 @@ namespace Monitor_AP_PV_Inverter
         /// <summary>
         /// Sums one column over every data row of one CSV file. It writes back the total and the
         /// time of the last row. For example, rows of 2, 3 and 5 give Value 10 with the time of the
-        /// third row. An early return on a short or bad row leaves data exactly as the caller
-        /// passed it in.
+        /// third row. A short or bad row ends the sum, and the total of the rows before it is
+        /// written back all the same, so a caller never reuses an earlier file's total.
         /// </summary>
         public void GetInverterHistoryDataFromFilezSum(string path, string ValueName, ref Time_Value data)
         {
@@ -702,10 +703,11 @@ namespace Monitor_AP_PV_Inverter
                 IFormatProvider culture = new CultureInfo("zh-TW", true);
                 DateTime timemp = DateTime.MinValue;
                 decimal Tagmp = 0;
+                bool badrow = false;
                 while (reader.ReadRow(row))
                 {
                     if (timecountindex >= row.Count || tagcountindex >= row.Count)
-                        return;
+                        break;
                     int i = 0;
                     foreach (string value in row)
                     {
@@ -719,12 +721,16 @@ namespace Monitor_AP_PV_Inverter
                         }
                         catch
                         {
-                            return;
+                            badrow = true;
+                            break;
                         }
                     }//foreach (string value in row)
+                    if (badrow)
+                        break;
                 }//while (reader.ReadRow(row))
-                // Only reached when every row parsed. A file with a header and no rows yields
-                // Value 0 and SaveTime DateTime.MinValue.
+                // A short or unparsable row ends the sum there; the rows before it are written
+                // back. A file with a header and no rows yields Value 0 and SaveTime
+                // DateTime.MinValue.
                 data.SaveTime = timemp;
                 data.Value = Tagmp;
             }

@@ -58,6 +58,11 @@ namespace HyBridRDTool.Tests
                 Assert.Equal("Time,0x00B4,0x00B5,0x00B6", csv()[0]);
                 Assert.EndsWith(",310,520,1612", csv()[1]);
 
+                // After a clock jump or a sleep the rows go on, one period later.
+                int rows = csv().Length;
+                app.Globe.HistoryDataLastRecordTime = DateTime.Now.AddHours(-1);
+                Ui.Until(() => csv().Length > rows + 1, "rows after a clock jump", 30);
+
                 app.Click("btnRWSpecifyAddress");
                 Ui.Until(() => app.Text("btnRWSpecifyAddress") == "Start", "the polling to stop");
                 Assert.Null(app.Globe.SpecifyAddressHistoryDatawriter.BaseStream);
@@ -66,11 +71,17 @@ namespace HyBridRDTool.Tests
 
         static void WriteDay(DateTime day, params double[] load)
         {
+            WriteDay(day, "", load);
+        }
+
+        /// <param name="tail">Lines after the hourly rows, such as a row still being written.</param>
+        static void WriteDay(DateTime day, string tail, params double[] load)
+        {
             string folder = Path.Combine(History, "SNCHART0000000001", day.ToString("yyyy"), day.ToString("MM"));
             Directory.CreateDirectory(folder);
             var rows = new[] { "Time,Ppv-Total H(KWHr),Pbat-Total H(KWHr),Pload-Total_H(KWHr),GridFeed-Total_H(KWHr),GridCharge-Total_H(KWHr)" }
                 .Concat(load.Select((v, h) => day.AddHours(h).AddMinutes(59).AddSeconds(59).ToString("yyyy/MM/dd HH:mm:ss zz") + ",1,0," + v.ToString(CultureInfo.InvariantCulture) + ",0,0"));
-            File.WriteAllLines(Path.Combine(folder, day.ToString("dd") + ".csv"), rows);
+            File.WriteAllLines(Path.Combine(folder, day.ToString("dd") + ".csv"), rows.Concat(tail == "" ? new string[0] : new[] { tail }));
         }
 
         static double[][] Points(App app, int count)
@@ -84,8 +95,13 @@ namespace HyBridRDTool.Tests
         [Fact]
         public void ChartListsTheFilesAndDrawsDailySumsAndHourlyValues()
         {
+            // Without a History folder the power type and axis lists are filled all the same.
+            using (var app = new App(0))
+                Assert.Equal(new[] { 5, 4 }, new[] { "comboBox_PowerType", "comboBox_AxisOfTime" }.Select(c => Items(app, c).Length));
+
+            // The later day ends with a row cut short, as by a write in progress.
             WriteDay(new DateTime(2025, 3, 14), 1.5, 2.5);
-            WriteDay(new DateTime(2025, 3, 15), 3, 4, 5);
+            WriteDay(new DateTime(2025, 3, 15), "2025/03/15 03:59:59 +08", 3, 4, 5);
             using (var app = new App(0))
             {
                 Assert.Equal(new[] { "SNCHART0000000001" }, Items(app, "comboBox_DeviceID"));
@@ -102,6 +118,7 @@ namespace HyBridRDTool.Tests
                 app.Click("button_ChartGO");
                 Assert.Equal(new[] { new[] { new DateTime(2025, 3, 14).ToOADate(), 4.0 }, new[] { new DateTime(2025, 3, 15).ToOADate(), 12.0 } },
                              Points(app, 2).OrderBy(p => p[0]));
+                Assert.Empty(Directory.GetFiles(Path.Combine(History, "SNCHART0000000001", "2025", "03"), "*temp.csv"));
 
                 Select(app, "comboBox_Chartday", "15");
                 Select(app, "comboBox_AxisOfTime", "Hourly");

@@ -62,6 +62,13 @@ namespace HyBridRDTool.Tests
                 Assert.Equal("Time,Ppv-Total H(KWHr),Pbat-Total H(KWHr),Pload-Total_H(KWHr),GridFeed-Total_H(KWHr),GridCharge-Total_H(KWHr)",
                              App.FileLines(Path.Combine(Year, DateTime.Now.ToString("MM"), DateTime.Now.ToString("dd") + ".csv"))[0]);
 
+                // Past midnight the day file changes, and the next change is at the end of today.
+                DateTime lastNight = DateTime.Today.AddSeconds(-1);
+                app.Globe.ChangeFile_Data_time = lastNight;
+                app.Globe.Save_Data_time = lastNight;
+                Ui.Until(() => app.Globe.ChangeFile_Data_time != lastNight, "the day file to change", 60);
+                Assert.Equal(DateTime.Today.AddDays(1).AddSeconds(-1), app.Globe.ChangeFile_Data_time);
+
                 Stop(app);
                 using (new FileStream(realTime, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                 {
