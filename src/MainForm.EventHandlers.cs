@@ -47,10 +47,10 @@ namespace Monitor_AP_PV_Inverter
                     {
                         // The cast to byte keeps only the low 8 bits, so a selected ID must stay
                         // in 1..255 to reach the intended inverter.
-                        globe.globesetting.SlaveID = (byte)globe.globesetting.SelectedSlaveID;
+                        globe.globesetting.SlaveID = globe.globesetting.SelectedSlaveID;
                         // Only the chosen inverter gets its address again, just before the port is
                         // handed to the programmer.
-                        registerprocess.SendAddressToOneInverter((byte)globe.globesetting.SlaveID);
+                        registerprocess.SendAddressToOneInverter(globe.globesetting.SlaveID);
                     }
                     else
                     {

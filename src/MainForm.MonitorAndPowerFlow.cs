@@ -165,7 +165,7 @@ namespace Monitor_AP_PV_Inverter
                     // 5 is not read again.
                     if (remainaddress < globe.MonitorTypeTable_COM_MI[i].StartAddress)
                     {                                               
-                        BuildReadMessage(pcs_id, (ushort)globe.MonitorTypeTable_COM_MI[i].StartAddress, (int)globe.MonitorTypeTable_COM_MI[i].Quantity);
+                        BuildReadMessage(pcs_id, (ushort)globe.MonitorTypeTable_COM_MI[i].StartAddress, globe.MonitorTypeTable_COM_MI[i].Quantity);
                         bSuccess = SendReadRegisterByModbus(5);
                         remainaddress = globe.MonitorTypeTable_COM_MI[i].StartAddress + globe.MonitorTypeTable_COM_MI[i].Quantity - 1;
                         
@@ -369,33 +369,33 @@ namespace Monitor_AP_PV_Inverter
                                 case 0:
                                     if (flag == 1)
                                     {
-                                        this.pictureBox_solor.Image = (System.Drawing.Image)TalreRa.Resource_Image.Solor;
+                                        this.pictureBox_solor.Image = TalreRa.Resource_Image.Solor;
                                     }
                                     else
                                     {
-                                        this.pictureBox_solor.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_solor.Image = TalreRa.Resource_Image.imagenull;
                                     }
                                     break;
 
                                 case 1:
                                     if (flag == 1)
                                     {
-                                        this.pictureBox_Inverter_Solor_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Right_Gif;
+                                        this.pictureBox_Inverter_Solor_Line.Image = TalreRa.Resource_Image.Right_Gif;
                                     }
                                     else
                                     {
-                                        this.pictureBox_Inverter_Solor_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_Inverter_Solor_Line.Image = TalreRa.Resource_Image.imagenull;
                                     }
                                     break;
 
                                 case 2:
                                     if (flag == 1)
                                     {
-                                        this.pictureBox_Battery.Image = (System.Drawing.Image)TalreRa.Resource_Image.battery_1;
+                                        this.pictureBox_Battery.Image = TalreRa.Resource_Image.battery_1;
                                     }
                                     else
                                     {
-                                        this.pictureBox_Battery.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_Battery.Image = TalreRa.Resource_Image.imagenull;
                                     }
                                     break;
 
@@ -406,24 +406,24 @@ namespace Monitor_AP_PV_Inverter
                                 case 4:
                                     if (flag == 1)
                                     {
-                                        this.pictureBox_Grid.Image = (System.Drawing.Image)TalreRa.Resource_Image.Grid;
+                                        this.pictureBox_Grid.Image = TalreRa.Resource_Image.Grid;
                                     }
                                     else
                                     {
-                                        this.pictureBox_Grid.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_Grid.Image = TalreRa.Resource_Image.imagenull;
                                     }
                                     break;
 
                                 case 5:
                                     if (flag == 1)
                                     {
-                                        this.pictureBox_HouseLoad.Image = (System.Drawing.Image)TalreRa.Resource_Image.HouseLoad;
-                                        this.pictureBox_Inverter_Home_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Up_Gif;
+                                        this.pictureBox_HouseLoad.Image = TalreRa.Resource_Image.HouseLoad;
+                                        this.pictureBox_Inverter_Home_Line.Image = TalreRa.Resource_Image.Up_Gif;
                                     }
                                     else
                                     {
-                                        this.pictureBox_HouseLoad.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
-                                        this.pictureBox_Inverter_Home_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_HouseLoad.Image = TalreRa.Resource_Image.imagenull;
+                                        this.pictureBox_Inverter_Home_Line.Image = TalreRa.Resource_Image.imagenull;
                                     }
                                     break;
 
@@ -462,7 +462,7 @@ namespace Monitor_AP_PV_Inverter
                                     {
                                         //Inverter_Battery_Line normal off no charge no discharge
                                         if (battery_dir == 0)
-                                            this.pictureBox_Inverter_Battery_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                            this.pictureBox_Inverter_Battery_Line.Image = TalreRa.Resource_Image.imagenull;
                                     }
 
                                     // Bits 10 and 11 together set the battery line: bit 10 alone
@@ -470,11 +470,11 @@ namespace Monitor_AP_PV_Inverter
                                     // because it is checked after bit 10 sets direction 1.
                                     if (battery_dir == 1)
                                     {
-                                        this.pictureBox_Inverter_Battery_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Down_Gif;
+                                        this.pictureBox_Inverter_Battery_Line.Image = TalreRa.Resource_Image.Down_Gif;
                                     }
                                     else if (battery_dir == 2)
                                     {
-                                        this.pictureBox_Inverter_Battery_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Up_Gif;
+                                        this.pictureBox_Inverter_Battery_Line.Image = TalreRa.Resource_Image.Up_Gif;
                                     }
 
                                     break;
@@ -510,18 +510,18 @@ namespace Monitor_AP_PV_Inverter
                                     {
                                         //Inverter_Grid_Line no import no export
                                         if (grid_dir == 0)
-                                            this.pictureBox_Inverter_Grid_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                                            this.pictureBox_Inverter_Grid_Line.Image = TalreRa.Resource_Image.imagenull;
                                     }
 
                                     // Bit 14 gives Right and bit 15 gives Left; with both set,
                                     // Left wins.
                                     if (grid_dir == 1)
                                     {
-                                        this.pictureBox_Inverter_Grid_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Right_Gif;
+                                        this.pictureBox_Inverter_Grid_Line.Image = TalreRa.Resource_Image.Right_Gif;
                                     }
                                     else if (grid_dir == 2)
                                     {
-                                        this.pictureBox_Inverter_Grid_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.Left_Gif;
+                                        this.pictureBox_Inverter_Grid_Line.Image = TalreRa.Resource_Image.Left_Gif;
                                     }
 
                                     break;
@@ -534,11 +534,11 @@ namespace Monitor_AP_PV_Inverter
                     }//InverterONOFFline
                     else// Offline
                     {
-                        this.pictureBox_Inverter_Solor_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
-                        this.pictureBox_HouseLoad.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
-                        this.pictureBox_Inverter_Home_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
-                        this.pictureBox_Inverter_Battery_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
-                        this.pictureBox_Inverter_Grid_Line.Image = (System.Drawing.Image)TalreRa.Resource_Image.imagenull;
+                        this.pictureBox_Inverter_Solor_Line.Image = TalreRa.Resource_Image.imagenull;
+                        this.pictureBox_HouseLoad.Image = TalreRa.Resource_Image.imagenull;
+                        this.pictureBox_Inverter_Home_Line.Image = TalreRa.Resource_Image.imagenull;
+                        this.pictureBox_Inverter_Battery_Line.Image = TalreRa.Resource_Image.imagenull;
+                        this.pictureBox_Inverter_Grid_Line.Image = TalreRa.Resource_Image.imagenull;
 
                     }
                 }
@@ -711,7 +711,7 @@ namespace Monitor_AP_PV_Inverter
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";      
             
-                request.ContentLength = (long)data.Length;
+                request.ContentLength = data.Length;
                 request.Timeout = 50000;
                 request.Proxy = WebRequest.DefaultWebProxy;
                 request.Credentials = CredentialCache.DefaultNetworkCredentials;
@@ -770,18 +770,18 @@ namespace Monitor_AP_PV_Inverter
         public ushort TwoBytetoUInt16(byte H, byte L)
         {
             ushort data = 0;
-            data = (ushort)H;
+            data = H;
             data <<= 8;
-            data += (ushort)L;
+            data += L;
             return data;
         }
         
         public short TwoBytetoInt16(byte H, byte L)
         {
             short data = 0;
-            data = (byte)H;
+            data = H;
             data <<= 8;
-            data += (byte)L;
+            data += L;
             return data;
         }
 

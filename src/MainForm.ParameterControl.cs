@@ -41,7 +41,7 @@ namespace Monitor_AP_PV_Inverter
                 labelParameterData.Text = "ID Data          :";
                 labelParameterData.Height = 20;
                 labelParameterData.Width = 200;
-                labelParameterData.Location = new System.Drawing.Point((int)positionX, (int)(positionY - 25));
+                labelParameterData.Location = new System.Drawing.Point(positionX, positionY - 25);
                 Font fontParameterData = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelParameterData.Font = fontParameterData;
@@ -52,7 +52,7 @@ namespace Monitor_AP_PV_Inverter
                 labelParameterData_Result.Text = "";
                 labelParameterData_Result.Height = 20;
                 labelParameterData_Result.Width = 350;
-                labelParameterData_Result.Location = new System.Drawing.Point((int)(positionX + labelParameterData.Width + 20), (int)(positionY - 25));
+                labelParameterData_Result.Location = new System.Drawing.Point(positionX + labelParameterData.Width + 20, positionY - 25);
                 Font fontParameterData_Result = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelParameterData_Result.Font = fontParameterData_Result;
@@ -70,10 +70,10 @@ namespace Monitor_AP_PV_Inverter
                     // 16) * 20 + (i / 16) * 2 * 20 = (i / 16) * 60. For i = 17 (band 1, column 1)
                     // the address label lands at x = 5 + 1 * 60 = 65 and y = 40 + 60 = 100. The
                     // value label then goes to y 120 and the device label to y 140.
-                    rowPositionY = (int)(positionY + i / (int)line_cnt * labelID_DataParameterAddress[i].Height + ((i / line_cnt) * 2 * labelID_DataParameterAddress[i].Height));
+                    rowPositionY = positionY + i / line_cnt * labelID_DataParameterAddress[i].Height + ((i / line_cnt) * 2 * labelID_DataParameterAddress[i].Height);
                     // The column is i % 16, so every 16th parameter wraps back to x = 5 at the
                     // start of a new band.
-                    labelID_DataParameterAddress[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelID_DataParameterAddress[i].Width), (int)rowPositionY);
+                    labelID_DataParameterAddress[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelID_DataParameterAddress[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelID_DataParameterAddress[i]);
 
                     labelID_DataParameterValue[i] = new Label();
@@ -85,8 +85,8 @@ namespace Monitor_AP_PV_Inverter
                     labelID_DataParameterValue[i].BackColor = System.Drawing.Color.YellowGreen;
                     // The expected value sits one row (20 pixels) below the address, which is why
                     // rowPositionY is moved on before Location is set.
-                    rowPositionY = rowPositionY + (int)labelID_DataParameterValue[i].Height;
-                    labelID_DataParameterValue[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelID_DataParameterValue[i].Width), (int)rowPositionY);
+                    rowPositionY = rowPositionY + labelID_DataParameterValue[i].Height;
+                    labelID_DataParameterValue[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelID_DataParameterValue[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelID_DataParameterValue[i]);
 
                     labelID_DataParameterDeviceRead[i] = new Label();
@@ -99,8 +99,8 @@ namespace Monitor_AP_PV_Inverter
                     labelID_DataParameterDeviceRead[i].BackColor = System.Drawing.Color.Yellow;
                     // After this step rowPositionY is the top of the last device row drawn, and
                     // the next section is placed relative to it.
-                    rowPositionY = rowPositionY + (int)labelID_DataParameterDeviceRead[i].Height;
-                    labelID_DataParameterDeviceRead[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelID_DataParameterDeviceRead[i].Width), (int)rowPositionY);
+                    rowPositionY = rowPositionY + labelID_DataParameterDeviceRead[i].Height;
+                    labelID_DataParameterDeviceRead[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelID_DataParameterDeviceRead[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelID_DataParameterDeviceRead[i]);
 
                     // All three labels of a column share one ToolTip, so hovering over any of them
@@ -133,7 +133,7 @@ namespace Monitor_AP_PV_Inverter
                 labelSet_InfoParameter.Text = "Set Info         :";
                 labelSet_InfoParameter.Height = 20;
                 labelSet_InfoParameter.Width = 200;
-                labelSet_InfoParameter.Location = new System.Drawing.Point((int)positionX, (int)(positionY - 25));
+                labelSet_InfoParameter.Location = new System.Drawing.Point(positionX, positionY - 25);
                 Font fontSet_InfoParameter = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelSet_InfoParameter.Font = fontSet_InfoParameter;
@@ -144,7 +144,7 @@ namespace Monitor_AP_PV_Inverter
                 labelSet_InfoParameter_Result.Text = "";
                 labelSet_InfoParameter_Result.Height = 20;
                 labelSet_InfoParameter_Result.Width = 350;
-                labelSet_InfoParameter_Result.Location = new System.Drawing.Point((int)(positionX + labelSet_InfoParameter.Width + 20), (int)(positionY - 25));
+                labelSet_InfoParameter_Result.Location = new System.Drawing.Point(positionX + labelSet_InfoParameter.Width + 20, positionY - 25);
                 Font fontSet_InfoParameter_Result = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelSet_InfoParameter_Result.Font = fontSet_InfoParameter_Result;
@@ -158,8 +158,8 @@ namespace Monitor_AP_PV_Inverter
                     labelSet_InfoParameterAddress[i].Text = globe.Set_Info_Parameter[i].Address;
                     labelSet_InfoParameterAddress[i].Height = 20;
                     labelSet_InfoParameterAddress[i].Width = infoposi_y;
-                    rowPositionY = (int)(positionY + i / (int)line_cnt * labelSet_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelSet_InfoParameterAddress[i].Height));
-                    labelSet_InfoParameterAddress[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelSet_InfoParameterAddress[i].Width), (int)rowPositionY);
+                    rowPositionY = positionY + i / line_cnt * labelSet_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelSet_InfoParameterAddress[i].Height);
+                    labelSet_InfoParameterAddress[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelSet_InfoParameterAddress[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelSet_InfoParameterAddress[i]);
 
                     labelSet_InfoParameterValue[i] = new Label();
@@ -169,8 +169,8 @@ namespace Monitor_AP_PV_Inverter
                     labelSet_InfoParameterValue[i].Height = 20;
                     labelSet_InfoParameterValue[i].Width = infoposi_y;
                     labelSet_InfoParameterValue[i].BackColor = System.Drawing.Color.YellowGreen;
-                    rowPositionY = rowPositionY + (int)labelSet_InfoParameterValue[i].Height;
-                    labelSet_InfoParameterValue[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelSet_InfoParameterValue[i].Width), (int)rowPositionY);
+                    rowPositionY = rowPositionY + labelSet_InfoParameterValue[i].Height;
+                    labelSet_InfoParameterValue[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelSet_InfoParameterValue[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelSet_InfoParameterValue[i]);
 
                     labelSet_InfoParameterDeviceRead[i] = new Label();
@@ -180,8 +180,8 @@ namespace Monitor_AP_PV_Inverter
                     labelSet_InfoParameterDeviceRead[i].Height = 20;
                     labelSet_InfoParameterDeviceRead[i].Width = infoposi_y;
                     labelSet_InfoParameterDeviceRead[i].BackColor = System.Drawing.Color.Yellow;
-                    rowPositionY = rowPositionY + (int)labelSet_InfoParameterDeviceRead[i].Height;
-                    labelSet_InfoParameterDeviceRead[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelSet_InfoParameterDeviceRead[i].Width), (int)rowPositionY);
+                    rowPositionY = rowPositionY + labelSet_InfoParameterDeviceRead[i].Height;
+                    labelSet_InfoParameterDeviceRead[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelSet_InfoParameterDeviceRead[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelSet_InfoParameterDeviceRead[i]);
 
                     tooltipSet_InfoParameterName[i] = new ToolTip();
@@ -208,7 +208,7 @@ namespace Monitor_AP_PV_Inverter
                 labelCalibration_InfoParameter.Text = "Calibration Info :";
                 labelCalibration_InfoParameter.Height = 20;
                 labelCalibration_InfoParameter.Width = 200;
-                labelCalibration_InfoParameter.Location = new System.Drawing.Point((int)positionX, (int)(positionY - 25));
+                labelCalibration_InfoParameter.Location = new System.Drawing.Point(positionX, positionY - 25);
                 Font fontCalibration_InfoParameter = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelCalibration_InfoParameter.Font = fontCalibration_InfoParameter;
@@ -219,7 +219,7 @@ namespace Monitor_AP_PV_Inverter
                 labelCalibration_InfoParameter1_Result.Text = "";
                 labelCalibration_InfoParameter1_Result.Height = 20;
                 labelCalibration_InfoParameter1_Result.Width = 350;
-                labelCalibration_InfoParameter1_Result.Location = new System.Drawing.Point((int)(positionX + labelCalibration_InfoParameter.Width + 20), (int)(positionY - 25));
+                labelCalibration_InfoParameter1_Result.Location = new System.Drawing.Point(positionX + labelCalibration_InfoParameter.Width + 20, positionY - 25);
                 Font fontCalibration_InfoParameter1_Result = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelCalibration_InfoParameter1_Result.Font = fontCalibration_InfoParameter1_Result;
@@ -232,7 +232,7 @@ namespace Monitor_AP_PV_Inverter
                 labelCalibration_InfoParameter2_Result.Width = 350;
                 // Calibration Info has two result labels side by side. The second starts at x = 5
                 // + 200 + 350 + 20 = 575, right after the first.
-                labelCalibration_InfoParameter2_Result.Location = new System.Drawing.Point((int)(positionX + labelCalibration_InfoParameter.Width + labelCalibration_InfoParameter1_Result.Width + 20), (int)(positionY - 25));
+                labelCalibration_InfoParameter2_Result.Location = new System.Drawing.Point(positionX + labelCalibration_InfoParameter.Width + labelCalibration_InfoParameter1_Result.Width + 20, positionY - 25);
                 Font fontCalibration_InfoParameter2_Result = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelCalibration_InfoParameter2_Result.Font = fontCalibration_InfoParameter2_Result;
@@ -245,8 +245,8 @@ namespace Monitor_AP_PV_Inverter
                     labelCalibration_InfoParameterAddress[i].Text = globe.Calibration_Info_Parameter[i].Address;
                     labelCalibration_InfoParameterAddress[i].Height = 20;
                     labelCalibration_InfoParameterAddress[i].Width = infoposi_y;
-                    rowPositionY = (int)(positionY + i / (int)line_cnt * labelCalibration_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelCalibration_InfoParameterAddress[i].Height));
-                    labelCalibration_InfoParameterAddress[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelCalibration_InfoParameterAddress[i].Width), (int)rowPositionY);
+                    rowPositionY = positionY + i / line_cnt * labelCalibration_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelCalibration_InfoParameterAddress[i].Height);
+                    labelCalibration_InfoParameterAddress[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelCalibration_InfoParameterAddress[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelCalibration_InfoParameterAddress[i]);
 
                     labelCalibration_InfoParameterValue[i] = new Label();
@@ -255,9 +255,9 @@ namespace Monitor_AP_PV_Inverter
                     labelCalibration_InfoParameterValue[i].Text = globe.Calibration_Info_Parameter[i].Value;
                     labelCalibration_InfoParameterValue[i].Height = 20;
                     labelCalibration_InfoParameterValue[i].Width = infoposi_y;
-                    rowPositionY = rowPositionY + (int)labelCalibration_InfoParameterValue[i].Height;
+                    rowPositionY = rowPositionY + labelCalibration_InfoParameterValue[i].Height;
                     labelCalibration_InfoParameterValue[i].BackColor = System.Drawing.Color.YellowGreen;
-                    labelCalibration_InfoParameterValue[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelCalibration_InfoParameterValue[i].Width), (int)rowPositionY);
+                    labelCalibration_InfoParameterValue[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelCalibration_InfoParameterValue[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelCalibration_InfoParameterValue[i]);
 
                     labelCalibration_InfoParameterDeviceRead[i] = new Label();
@@ -266,9 +266,9 @@ namespace Monitor_AP_PV_Inverter
                     labelCalibration_InfoParameterDeviceRead[i].Text = "--";
                     labelCalibration_InfoParameterDeviceRead[i].Height = 20;
                     labelCalibration_InfoParameterDeviceRead[i].Width = infoposi_y;
-                    rowPositionY = rowPositionY + (int)labelCalibration_InfoParameterDeviceRead[i].Height;
+                    rowPositionY = rowPositionY + labelCalibration_InfoParameterDeviceRead[i].Height;
                     labelCalibration_InfoParameterDeviceRead[i].BackColor = System.Drawing.Color.Yellow;
-                    labelCalibration_InfoParameterDeviceRead[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelCalibration_InfoParameterDeviceRead[i].Width), (int)rowPositionY);
+                    labelCalibration_InfoParameterDeviceRead[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelCalibration_InfoParameterDeviceRead[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelCalibration_InfoParameterDeviceRead[i]);
 
                     tooltipCalibration_InfoParameterName[i] = new ToolTip();
@@ -296,7 +296,7 @@ namespace Monitor_AP_PV_Inverter
                 labelRemote_Setting_InfoParameter.Text = "Remote Setting Info:";
                 labelRemote_Setting_InfoParameter.Height = 20;
                 labelRemote_Setting_InfoParameter.Width = 200;
-                labelRemote_Setting_InfoParameter.Location = new System.Drawing.Point((int)positionX, (int)(positionY - 25));
+                labelRemote_Setting_InfoParameter.Location = new System.Drawing.Point(positionX, positionY - 25);
                 Font fontRemote_Setting_InfoParameter = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelRemote_Setting_InfoParameter.Font = fontRemote_Setting_InfoParameter;
@@ -308,7 +308,7 @@ namespace Monitor_AP_PV_Inverter
                 labelRemote_Setting_InfoParameter_Result.Text = "";
                 labelRemote_Setting_InfoParameter_Result.Height = 20;
                 labelRemote_Setting_InfoParameter_Result.Width = 350;
-                labelRemote_Setting_InfoParameter_Result.Location = new System.Drawing.Point((int)(positionX + labelRemote_Setting_InfoParameter.Width + 20), (int)(positionY - 25));
+                labelRemote_Setting_InfoParameter_Result.Location = new System.Drawing.Point(positionX + labelRemote_Setting_InfoParameter.Width + 20, positionY - 25);
                 Font fontRemote_Setting_InfoParameter_Result = new Font("新細明體", 12.0f, FontStyle.Bold, GraphicsUnit.Point,
                     ((Byte)(136)));
                 labelRemote_Setting_InfoParameter_Result.Font = fontRemote_Setting_InfoParameter_Result;
@@ -322,8 +322,8 @@ namespace Monitor_AP_PV_Inverter
                     labelRemote_Setting_InfoParameterAddress[i].Text = globe.Remote_Setting_Info_Parameter[i].Address;
                     labelRemote_Setting_InfoParameterAddress[i].Height = 20;
                     labelRemote_Setting_InfoParameterAddress[i].Width = infoposi_y;
-                    rowPositionY = (int)(positionY + i / (int)line_cnt * labelRemote_Setting_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelRemote_Setting_InfoParameterAddress[i].Height));
-                    labelRemote_Setting_InfoParameterAddress[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelRemote_Setting_InfoParameterAddress[i].Width), (int)rowPositionY);
+                    rowPositionY = positionY + i / line_cnt * labelRemote_Setting_InfoParameterAddress[i].Height + ((i / line_cnt) * 2 * labelRemote_Setting_InfoParameterAddress[i].Height);
+                    labelRemote_Setting_InfoParameterAddress[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelRemote_Setting_InfoParameterAddress[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelRemote_Setting_InfoParameterAddress[i]);
 
                     labelRemote_Setting_InfoParameterValue[i] = new Label();
@@ -332,9 +332,9 @@ namespace Monitor_AP_PV_Inverter
                     labelRemote_Setting_InfoParameterValue[i].Text = globe.Remote_Setting_Info_Parameter[i].Value;
                     labelRemote_Setting_InfoParameterValue[i].Height = 20;
                     labelRemote_Setting_InfoParameterValue[i].Width = infoposi_y;
-                    rowPositionY = rowPositionY + (int)labelRemote_Setting_InfoParameterValue[i].Height;
+                    rowPositionY = rowPositionY + labelRemote_Setting_InfoParameterValue[i].Height;
                     labelRemote_Setting_InfoParameterValue[i].BackColor = System.Drawing.Color.YellowGreen;
-                    labelRemote_Setting_InfoParameterValue[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelRemote_Setting_InfoParameterValue[i].Width), (int)rowPositionY);
+                    labelRemote_Setting_InfoParameterValue[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelRemote_Setting_InfoParameterValue[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelRemote_Setting_InfoParameterValue[i]);
 
                     labelRemote_Setting_InfoParameterDeviceRead[i] = new Label();
@@ -343,9 +343,9 @@ namespace Monitor_AP_PV_Inverter
                     labelRemote_Setting_InfoParameterDeviceRead[i].Text = "--";
                     labelRemote_Setting_InfoParameterDeviceRead[i].Height = 20;
                     labelRemote_Setting_InfoParameterDeviceRead[i].Width = infoposi_y;
-                    rowPositionY = rowPositionY + (int)labelRemote_Setting_InfoParameterDeviceRead[i].Height;
+                    rowPositionY = rowPositionY + labelRemote_Setting_InfoParameterDeviceRead[i].Height;
                     labelRemote_Setting_InfoParameterDeviceRead[i].BackColor = System.Drawing.Color.Yellow;
-                    labelRemote_Setting_InfoParameterDeviceRead[i].Location = new System.Drawing.Point((int)(positionX + i % (int)line_cnt * labelRemote_Setting_InfoParameterDeviceRead[i].Width), (int)rowPositionY);
+                    labelRemote_Setting_InfoParameterDeviceRead[i].Location = new System.Drawing.Point(positionX + i % line_cnt * labelRemote_Setting_InfoParameterDeviceRead[i].Width, rowPositionY);
                     panelParaCheckResult.Controls.Add(labelRemote_Setting_InfoParameterDeviceRead[i]);
 
                     tooltipRemote_Setting_InfoParameterName[i] = new ToolTip();

@@ -651,7 +651,7 @@ namespace Monitor_AP_PV_Inverter
                             {
                                 case 0:
                                     {
-                                        bytevalue[1] = (byte)0;
+                                        bytevalue[1] = 0;
                                         // Assigning Text raises TextChanged only when the text
                                         // differs, which re-enters validation.
                                         textBox1.Text = "0";
@@ -670,7 +670,7 @@ namespace Monitor_AP_PV_Inverter
                                 default:
                                     {
 
-                                        bytevalue[1] = (byte)0;
+                                        bytevalue[1] = 0;
                                         textBox1.Text = "0";
                                         break;
                                     }
@@ -883,7 +883,7 @@ namespace Monitor_AP_PV_Inverter
                     {
                         case 0:
                             {
-                                bytevalue[1] = (byte)0;
+                                bytevalue[1] = 0;
                                 // Disable forces the degree text to "0". Because of this,
                                 // TextChanged re-validates immediately when the text differs.
                                 textBox1.Text = "0";
@@ -903,7 +903,7 @@ namespace Monitor_AP_PV_Inverter
                         default:
                             {
 
-                                bytevalue[1] = (byte)0;
+                                bytevalue[1] = 0;
                                 textBox1.Text = "0";
                                 break;
                             }
