@@ -846,7 +846,7 @@ namespace Monitor_AP_PV_Inverter
             progressBarChart.Value = 0;
             button_ChartGO.Enabled = false;
 
-            DoGUIUpdateInitChartSet(mDay, null);
+            DoGUIUpdateInitChartSet((int)EnviromentOption.CHANGE_PATH_DATE, null);
             DoGUIUpdateChartAreaClear();
 
             CreateDeviceInfoInverterChart();
@@ -936,7 +936,7 @@ namespace Monitor_AP_PV_Inverter
         }
         private void comboBox_DeviceID_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DoGUIUpdateInitChartSet(mChartY, null);
+            DoGUIUpdateInitChartSet((int)EnviromentOption.CHANGE_SAVE_HISTORY_DATA_FILE, null);
         }
 
         private void comboBox_Chartday_SelectedIndexChanged(object sender, EventArgs e)

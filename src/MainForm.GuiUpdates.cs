@@ -147,7 +147,7 @@ namespace Monitor_AP_PV_Inverter
 			
 			globe = new Globe(); 
 			globe.LoginID = longinID; 
-			DoGUIUpdateInitChartSet(0, null);
+			DoGUIUpdateInitChartSet((int)EnviromentOption.NORMAL, null);
 			
 			Init();
 			

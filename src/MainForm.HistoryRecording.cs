@@ -35,7 +35,7 @@ namespace Monitor_AP_PV_Inverter
             int dtc;
             do
             {
-                string filePath = Application.StartupPath + "\\History\\" + DoGUIGetChartCombobox(0) + "\\" + iYear.ToString() + "\\"
+                string filePath = Application.StartupPath + "\\History\\" + DoGUIGetChartCombobox(mDevice) + "\\" + iYear.ToString() + "\\"
                      + RecordTime.ToString("MM");
                 string ChartFilename = filePath + "\\" + RecordTime.ToString("dd") + ".csv";
 
@@ -59,7 +59,7 @@ namespace Monitor_AP_PV_Inverter
                 if (!System.IO.Directory.Exists(updatePath))
                     System.IO.Directory.CreateDirectory(updatePath);
 
-                updatePath = updatePath + "\\" + DoGUIGetChartCombobox(0);
+                updatePath = updatePath + "\\" + DoGUIGetChartCombobox(mDevice);
                 if (!System.IO.Directory.Exists(updatePath))
                     System.IO.Directory.CreateDirectory(updatePath);
 

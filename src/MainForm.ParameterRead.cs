@@ -940,7 +940,7 @@ namespace Monitor_AP_PV_Inverter
         /// the current choices. When called from another thread it re-runs itself on the UI thread
         /// through Invoke.
         /// </summary>
-        private void DoGUIUpdateInitChartSet(int online, DeviceData Device)
+        private void DoGUIUpdateInitChartSet(int option, DeviceData Device)
         {
             try
             {
@@ -948,11 +948,11 @@ namespace Monitor_AP_PV_Inverter
                 {
                     GUIUpdateInitChartSet d = new GUIUpdateInitChartSet(DoGUIUpdateInitChartSet);
 
-                    this.Invoke(d, new object[] { online, Device });
+                    this.Invoke(d, new object[] { option, Device });
                 }
                 else
                 {
-                    if (online == (int)EnviromentOption.NORMAL)
+                    if (option == (int)EnviromentOption.NORMAL)
                     {
                         try
                         {
@@ -1011,7 +1011,7 @@ namespace Monitor_AP_PV_Inverter
                         comboBox_AxisOfTime.Items.Add("Hourly");
                         comboBox_AxisOfTime.SelectedIndex = 0;
                     }
-                    else if(online == (int)EnviromentOption.FIND_ONLINE_DEVICE)
+                    else if(option == (int)EnviromentOption.FIND_ONLINE_DEVICE)
                     {
                         try
                         {
@@ -1075,7 +1075,7 @@ namespace Monitor_AP_PV_Inverter
                             Console.WriteLine(e.Message);
                         }
                     }
-                    else if (online == (int)EnviromentOption.FIND_CURRENT_DEVICE)
+                    else if (option == (int)EnviromentOption.FIND_CURRENT_DEVICE)
                     {
                         try
                         {
@@ -1110,10 +1110,10 @@ namespace Monitor_AP_PV_Inverter
                             Console.WriteLine(e.Message);
                         }
                     }
-                    else if (online == (int)EnviromentOption.CHANGE_PATH_DATE)
+                    else if (option == (int)EnviromentOption.CHANGE_PATH_DATE)
                     {
                     }
-                    else if (online == (int)EnviromentOption.CHANGE_SAVE_HISTORY_DATA_FILE)
+                    else if (option == (int)EnviromentOption.CHANGE_SAVE_HISTORY_DATA_FILE)
                     {
                         try
                         {

@@ -77,9 +77,9 @@ namespace Monitor_AP_PV_Inverter
         };
 
         /// <summary>
-        /// The constructor's single-letter parameters map in order to Name, Address, Min, Max,
-        /// format, InputType, checkBoxIndex, checkBoxIndexEnd, cmdEnd, LockLevel and Unit, so call
-        /// sites must pass them in exactly that order.
+        /// The constructor's parameters map in order to Name, Address, Min, Max, format, InputType,
+        /// checkBoxIndex, checkBoxIndexEnd, cmdEnd, LockLevel and Unit, so call sites must pass
+        /// them in exactly that order.
         /// </summary>
         public struct ParmeterTableType
         {
@@ -94,19 +94,19 @@ namespace Monitor_AP_PV_Inverter
             public bool cmdEnd;
             public UInt32 LockLevel;
             public string Unit;
-            public ParmeterTableType(string a, int b, int c, int d, valueformat e, string f, UInt32 g, UInt32 h, bool i, UInt32 j, string k)
+            public ParmeterTableType(string name, int address, int min, int max, valueformat format, string inputType, UInt32 checkBoxIndex, UInt32 checkBoxIndexEnd, bool cmdEnd, UInt32 lockLevel, string unit)
             {
-                Name = a;
-                Address = b;
-                Min = c;
-                Max = d;
-                format = e;
-                InputType = f;
-                checkBoxIndex = g;
-                checkBoxIndexEnd = h;
-                cmdEnd = i;
-                LockLevel = j;
-                Unit = k;
+                Name = name;
+                Address = address;
+                Min = min;
+                Max = max;
+                this.format = format;
+                InputType = inputType;
+                this.checkBoxIndex = checkBoxIndex;
+                this.checkBoxIndexEnd = checkBoxIndexEnd;
+                this.cmdEnd = cmdEnd;
+                LockLevel = lockLevel;
+                Unit = unit;
             }
         };
 
@@ -220,7 +220,7 @@ namespace Monitor_AP_PV_Inverter
         public delegate void GUIUpdateChartArea();
         public delegate void GUIUpdateControlBackColor(Control control, Color color);
         public delegate void GUIUpdateDeviceDetailInfoHistoryChart(DateTime time, Decimal y, ref Chart HistoryChart, bool clean);
-        public delegate void GUIUpdateInitChartSet(int online, DeviceData Device);
+        public delegate void GUIUpdateInitChartSet(int option, DeviceData Device);
         public delegate void GUIUpdateMultiInverterInfo(byte slaveID, string tag, string value, bool Enable);
         public delegate void GUIUpdatePW3(string value, int slaveid, int startaddress);
         public delegate void GUIUpdateRealTimePowerItemValue(string name, string value, Color color);
