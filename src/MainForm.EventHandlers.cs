@@ -473,9 +473,9 @@ namespace Monitor_AP_PV_Inverter
             data.registermode = RegisterMode.All;
             data.name = RemoteSettingInfoName;
             // 16 parameters, of which only 15 are used, starting at register 144.
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = false;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -560,9 +560,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.All;
             data.name = RemoteSettingInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -580,9 +580,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.KnownDevice;
             data.name = RemoteSettingInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -598,9 +598,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.KnownDevice;
             data.name = RemoteSettingInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -624,9 +624,9 @@ namespace Monitor_AP_PV_Inverter
             data.name = DeviceInfoName;
             // Here totalparametercount is 15 but availableparametercount is 20. These device-info
             // pairs are passed as they stand.
-            data.totalparametercount = 15;      //15 parameters
-            data.availableparametercount = 20;
-            data.startaddress = 1;
+            data.totalparametercount = DeviceInfoDataLength;      //15 parameters
+            data.availableparametercount = AvailableDeviceInfoDataLength;
+            data.startaddress = DeviceInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -643,9 +643,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = DeviceInfoName;
-            data.totalparametercount = 15;      //15 parameters
-            data.availableparametercount = 20;
-            data.startaddress = 1;
+            data.totalparametercount = DeviceInfoDataLength;      //15 parameters
+            data.availableparametercount = AvailableDeviceInfoDataLength;
+            data.startaddress = DeviceInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -661,9 +661,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.All;
             data.name = DeviceInfoName;
-            data.totalparametercount = 15;      //15 parameters
-            data.availableparametercount = 20;
-            data.startaddress = 1;
+            data.totalparametercount = DeviceInfoDataLength;      //15 parameters
+            data.availableparametercount = AvailableDeviceInfoDataLength;
+            data.startaddress = DeviceInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -679,9 +679,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = DeviceInfoName;
-            data.totalparametercount = 15;      //15 parameters
-            data.availableparametercount = 20;
-            data.startaddress = 1;
+            data.totalparametercount = DeviceInfoDataLength;      //15 parameters
+            data.availableparametercount = AvailableDeviceInfoDataLength;
+            data.startaddress = DeviceInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -698,9 +698,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = RemoteSettingInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -716,9 +716,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = RemoteSettingInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 15;
-            data.startaddress = 144;
+            data.totalparametercount = RemoteSettingInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRemoteSettingInfoDataLength;
+            data.startaddress = RemoteSettingInfoDataStartAddress;
             data.unlock = false;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -791,9 +791,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = DeviceInfoName;
-            data.totalparametercount = 15;      //15 parameters
-            data.availableparametercount = 20;
-            data.startaddress = 1;
+            data.totalparametercount = DeviceInfoDataLength;      //15 parameters
+            data.availableparametercount = AvailableDeviceInfoDataLength;
+            data.startaddress = DeviceInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -837,9 +837,9 @@ namespace Monitor_AP_PV_Inverter
             data.registermode = RegisterMode.OneDevice;
             data.name = RTCInfoName;
             // 16 parameters starting at 0x40; only the 6 time fields are used.
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 6;
-            data.startaddress = 0x40;
+            data.totalparametercount = RTCInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRTCInfoDataLength;
+            data.startaddress = RTCInfoDataStartAddress;
             data.unlock = false;
             data.readtextbox = true;
             data.values = new byte[0];
@@ -866,9 +866,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter data = new sReadWriteParameter();
             data.registermode = RegisterMode.OneDevice;
             data.name = RTCInfoName;
-            data.totalparametercount = 16;      //16 parameters
-            data.availableparametercount = 6;
-            data.startaddress = 0x40;
+            data.totalparametercount = RTCInfoDataLength;      //16 parameters
+            data.availableparametercount = AvailableRTCInfoDataLength;
+            data.startaddress = RTCInfoDataStartAddress;
             data.unlock = true;
             data.readtextbox = true;
             data.values = new byte[0];

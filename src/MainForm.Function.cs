@@ -959,9 +959,9 @@ namespace Monitor_AP_PV_Inverter
             input_parameter.name = RemoteRealTimeSettingInfoName;
             // Reads 16 registers from address 160, of which 5 are treated as available. The write
             // button uses the same block, so the two must stay in step.
-            input_parameter.totalparametercount = 16;
-            input_parameter.availableparametercount = 5;
-            input_parameter.startaddress = 160;
+            input_parameter.totalparametercount = RemoteRealTimeSettingInfoDataLength;
+            input_parameter.availableparametercount = AvailableRemoteRealTimeSettingInfoDataLength;
+            input_parameter.startaddress = RemoteRealTimeSettingInfoDataStartAddress;
             input_parameter.unlock = true;
             input_parameter.readtextbox = true;
             input_parameter.values = new byte[0];
@@ -983,9 +983,9 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter input_parameter = new sReadWriteParameter();
             input_parameter.registermode = RegisterMode.OneDevice;
             input_parameter.name = RemoteRealTimeSettingInfoName;
-            input_parameter.totalparametercount = 16;
-            input_parameter.availableparametercount = 5;
-            input_parameter.startaddress = 160;
+            input_parameter.totalparametercount = RemoteRealTimeSettingInfoDataLength;
+            input_parameter.availableparametercount = AvailableRemoteRealTimeSettingInfoDataLength;
+            input_parameter.startaddress = RemoteRealTimeSettingInfoDataStartAddress;
             // The write path sets unlock to false while the read path sets it to true, so the two
             // differ in that flag only.
             input_parameter.unlock = false;

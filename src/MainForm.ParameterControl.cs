@@ -638,9 +638,9 @@ namespace Monitor_AP_PV_Inverter
                 // gets its own set of settings.
                 sReadWriteParameter_Temp1.registermode = RegisterMode.OneDevice;
                 sReadWriteParameter_Temp1.name = DeviceInfoName;
-                sReadWriteParameter_Temp1.totalparametercount = 15;
+                sReadWriteParameter_Temp1.totalparametercount = DeviceInfoDataLength;
                 sReadWriteParameter_Temp1.availableparametercount = AvailableDeviceInfoDataLength;
-                sReadWriteParameter_Temp1.startaddress = 1;
+                sReadWriteParameter_Temp1.startaddress = DeviceInfoDataStartAddress;
                 sReadWriteParameter_Temp1.unlock = true;
                 sReadWriteParameter_Temp1.readtextbox = true;
                 sReadWriteParameter_Temp1.values = new byte[0];
@@ -664,11 +664,11 @@ namespace Monitor_AP_PV_Inverter
             sReadWriteParameter sReadWriteParameter_Temp;
             sReadWriteParameter_Temp.registermode = RegisterMode.OneDevice;
             sReadWriteParameter_Temp.name = DeviceInfoName;
-            sReadWriteParameter_Temp.totalparametercount = 15;
+            sReadWriteParameter_Temp.totalparametercount = DeviceInfoDataLength;
             // Unlike the check path, which passes AvailableDeviceInfoDataLength, this path passes
             // a fixed 20.
-            sReadWriteParameter_Temp.availableparametercount = 20;
-            sReadWriteParameter_Temp.startaddress = 1;
+            sReadWriteParameter_Temp.availableparametercount = AvailableDeviceInfoDataLength;
+            sReadWriteParameter_Temp.startaddress = DeviceInfoDataStartAddress;
             sReadWriteParameter_Temp.unlock = true;
             sReadWriteParameter_Temp.readtextbox = true;
             sReadWriteParameter_Temp.values = new byte[0];

@@ -576,7 +576,7 @@ namespace Monitor_AP_PV_Inverter
             }			
  
            //DeviceInfo Read
-                 BuildReadMessage(SelectedSlaveID, 1, 15);
+                 BuildReadMessage(SelectedSlaveID, DeviceInfoDataStartAddress, DeviceInfoDataLength);
 
                 bool SendRead;
                 SendRead = SendReadRegisterByModbus(5);
@@ -587,7 +587,7 @@ namespace Monitor_AP_PV_Inverter
                 else
                 {
                     //RemoteSettingInfo Read
-                    BuildReadMessage(SelectedSlaveID, 144, 16);
+                    BuildReadMessage(SelectedSlaveID, RemoteSettingInfoDataStartAddress, RemoteSettingInfoDataLength);
 
                     SendRead = SendReadRegisterByModbus(5);
                     if (SendRead == false)
@@ -597,7 +597,7 @@ namespace Monitor_AP_PV_Inverter
                     else
                     {
                         //RemoteRealTimeSettingInfo Read
-                        BuildReadMessage(SelectedSlaveID, 160, 16);
+                        BuildReadMessage(SelectedSlaveID, RemoteRealTimeSettingInfoDataStartAddress, RemoteRealTimeSettingInfoDataLength);
 
                         SendRead = SendReadRegisterByModbus(5);
                         if (SendRead == false)
@@ -607,7 +607,7 @@ namespace Monitor_AP_PV_Inverter
                         else
                         {
                             //RTCInfo Read
-                            BuildReadMessage(SelectedSlaveID, 64, 16);
+                            BuildReadMessage(SelectedSlaveID, RTCInfoDataStartAddress, RTCInfoDataLength);
 
                             SendRead = SendReadRegisterByModbus(5);
                             if (SendRead == false)
@@ -668,7 +668,7 @@ namespace Monitor_AP_PV_Inverter
             }
             
             //DeviceInfo Read
-            BuildReadMessage(SelectedSlaveID, 1, 15);
+            BuildReadMessage(SelectedSlaveID, DeviceInfoDataStartAddress, DeviceInfoDataLength);
 
             bool SendRead;
             SendRead = SendReadRegisterByModbus(5);
@@ -683,7 +683,7 @@ namespace Monitor_AP_PV_Inverter
 
 
             //SetInfo Read
-            BuildReadMessage(SelectedSlaveID, 16, SetInfoDataLength);
+            BuildReadMessage(SelectedSlaveID, SetInfoDataStartAddress, SetInfoDataLength);
 
 
             SendRead = SendReadRegisterByModbus(5);
@@ -693,7 +693,7 @@ namespace Monitor_AP_PV_Inverter
             }
 
             //CaliInfo1 Read
-            BuildReadMessage(SelectedSlaveID, 80, CaliInfoData1Length);
+            BuildReadMessage(SelectedSlaveID, CaliInfoData1StartAddress, CaliInfoData1Length);
 
             SendRead = SendReadRegisterByModbus(5);
             if (SendRead == false)
@@ -703,7 +703,7 @@ namespace Monitor_AP_PV_Inverter
 
 
             //CaliInfo2 Read
-            BuildReadMessage(SelectedSlaveID, 109, CaliInfoData2Length);
+            BuildReadMessage(SelectedSlaveID, CaliInfoData2StartAddress, CaliInfoData2Length);
 
             SendRead = SendReadRegisterByModbus(5);
             if (SendRead == false)
@@ -715,7 +715,7 @@ namespace Monitor_AP_PV_Inverter
 
 
             //RemoteSettingInfo Read
-            BuildReadMessage(SelectedSlaveID, 144, 16);
+            BuildReadMessage(SelectedSlaveID, RemoteSettingInfoDataStartAddress, RemoteSettingInfoDataLength);
 
 
             SendRead = SendReadRegisterByModbus(5);
@@ -773,7 +773,7 @@ namespace Monitor_AP_PV_Inverter
             }
 
              //DeviceInfo Read
-                 BuildReadMessage(SelectedSlaveID, 1, 15);
+                 BuildReadMessage(SelectedSlaveID, DeviceInfoDataStartAddress, DeviceInfoDataLength);
 
                 bool SendRead;
                 SendRead = SendReadRegisterByModbus(5);
@@ -790,7 +790,7 @@ namespace Monitor_AP_PV_Inverter
 
 
             //SetInfo Read
-                BuildReadMessage(SelectedSlaveID, 16, SetInfoDataLength);
+                BuildReadMessage(SelectedSlaveID, SetInfoDataStartAddress, SetInfoDataLength);
 
                 
                 SendRead = SendReadRegisterByModbus(5);
@@ -803,7 +803,7 @@ namespace Monitor_AP_PV_Inverter
 
 
                 //CaliInfo1 Read
-                BuildReadMessage(SelectedSlaveID, 80, CaliInfoData1Length);
+                BuildReadMessage(SelectedSlaveID, CaliInfoData1StartAddress, CaliInfoData1Length);
 
                 SendRead = SendReadRegisterByModbus(5);
                 if (SendRead == false)
@@ -813,7 +813,7 @@ namespace Monitor_AP_PV_Inverter
 
 
                 //CaliInfo2 Read
-                BuildReadMessage(SelectedSlaveID, 109, CaliInfoData2Length);
+                BuildReadMessage(SelectedSlaveID, CaliInfoData2StartAddress, CaliInfoData2Length);
 
                 SendRead = SendReadRegisterByModbus(5);
                 if (SendRead == false)
@@ -825,7 +825,7 @@ namespace Monitor_AP_PV_Inverter
 
 
                 //RemoteSettingInfo Read
-                BuildReadMessage(SelectedSlaveID, 144, 16);
+                BuildReadMessage(SelectedSlaveID, RemoteSettingInfoDataStartAddress, RemoteSettingInfoDataLength);
 
                 
                 SendRead = SendReadRegisterByModbus(5);

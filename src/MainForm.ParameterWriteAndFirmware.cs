@@ -125,8 +125,8 @@ namespace Monitor_AP_PV_Inverter
             // 15 registers at two bytes each gives 30 bytes, for the block at address 1.
             byte[] DeviceinfoData = new byte[30];
 
-            readwriteparameter.startaddress = 1;
-            readwriteparameter.totalparametercount = 15;
+            readwriteparameter.startaddress = DeviceInfoDataStartAddress;
+            readwriteparameter.totalparametercount = DeviceInfoDataLength;
             for (int i = 0; i < 15; i++)
             {
                 // A parameter with no CSV value falls back to the matching entry in the value
@@ -170,7 +170,7 @@ namespace Monitor_AP_PV_Inverter
             // address holds 0x1010 (4112). Each parameter is then shifted one register up. 49
             // registers need 98 bytes, so SetInfoDataLength must be at least 48.
             readwriteparameter.totalparametercount = 49;
-            readwriteparameter.startaddress = 16;
+            readwriteparameter.startaddress = SetInfoDataStartAddress;
             SetinfoData1[0] = 16;
             SetinfoData1[1] = 16;
             for (int i = 0; i < SetInfoDataLength; i++)
@@ -209,7 +209,7 @@ namespace Monitor_AP_PV_Inverter
             // 30 registers read 60 bytes from a buffer of CaliInfoData1Length*2+2, so
             // CaliInfoData1Length must be at least 29.
             readwriteparameter.totalparametercount = 30;
-            readwriteparameter.startaddress = 80;
+            readwriteparameter.startaddress = CaliInfoData1StartAddress;
             CaliinfoData1[0] = 16;
             CaliinfoData1[1] = 16;
             for (int i = 0; i < CaliInfoData1Length; i++)
@@ -248,7 +248,7 @@ namespace Monitor_AP_PV_Inverter
 
             // 36 registers need 72 bytes, so CaliInfoData2Length must be at least 35.
             readwriteparameter.totalparametercount = 36;
-            readwriteparameter.startaddress = 109;
+            readwriteparameter.startaddress = CaliInfoData2StartAddress;
             CaliinfoData2[0] = 16;
             CaliinfoData2[1] = 16;
             for (int i = 0; i < CaliInfoData2Length; i++)
@@ -289,8 +289,8 @@ namespace Monitor_AP_PV_Inverter
             //Write Remote Setting
             byte[] RemoteSetinginfoData = new byte[32];
 
-            readwriteparameter.totalparametercount = 16;
-            readwriteparameter.startaddress = 144;
+            readwriteparameter.totalparametercount = RemoteSettingInfoDataLength;
+            readwriteparameter.startaddress = RemoteSettingInfoDataStartAddress;
             for (int i = 0; i < 16; i++)
             {
                 if (globe.Remote_Setting_Info_Parameter[i].Value == null)
