@@ -533,10 +533,10 @@ namespace Monitor_AP_PV_Inverter
         /// </summary>
         public decimal MultipliBydecimal(decimal a, decimal b)
         {
-            a = a * (decimal)100;
-            b = b * (decimal)100;
+            a = a * 100;
+            b = b * 100;
 
-            return (a * b) / ((decimal)10000);
+            return (a * b) / 10000;
         }
 
         /// <summary>
@@ -546,10 +546,10 @@ namespace Monitor_AP_PV_Inverter
         /// </summary>
         public decimal PlusBydecimal(decimal a, decimal b)
         {
-            a = a * (decimal)1000;
-            b = b * (decimal)1000;
+            a = a * 1000;
+            b = b * 1000;
 
-            return ((a + b) / ((decimal)1000));
+            return ((a + b) / 1000);
         }
 
         /// <summary>
@@ -558,12 +558,10 @@ namespace Monitor_AP_PV_Inverter
         /// </summary>
         public decimal MinusBydecimal(decimal a, decimal b)
         {
-            a = a * (decimal)1000;
-            b = b * (decimal)1000;
+            a = a * 1000;
+            b = b * 1000;
 
-            decimal c = (a - b) / ((decimal)1000);
-
-            return c;
+            return (a - b) / 1000;
         }
         #endregion
 

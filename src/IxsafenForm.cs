@@ -97,13 +97,13 @@ namespace Monitor_AP_PV_Inverter
                 Assembly asm = this.GetType().Assembly;
 
 
-                object[] asbab = asm.GetCustomAttributes(typeof(AssemblyTitleAttribute),false);
+                object[] attributes = asm.GetCustomAttributes(typeof(AssemblyTitleAttribute),false);
 
 
                 // The resource base name is the assembly title plus ".lang"; renaming the title
                 // breaks text lookup. Throws if the title attribute is missing, which the catch
                 // reports.
-                rm = new ResourceManager(((AssemblyTitleAttribute)asbab[0]).Title+".lang", typeof(MainForm).Assembly);
+                rm = new ResourceManager(((AssemblyTitleAttribute)attributes[0]).Title+".lang", typeof(MainForm).Assembly);
 
 
                 // A probe lookup; a missing resource file surfaces here as an exception shown to

@@ -65,11 +65,10 @@ namespace Monitor_AP_PV_Inverter
                 DoGUIClearlistBoxRegisterStatus();
                 ParameterizedThreadStart pts1 = new ParameterizedThreadStart(AutoReadDataOfSpecifyAddress);
                 tRWSpecifyAddress = new Thread(pts1);
-                object oos1 = input_parameter;
 
                 //執行序1開始
                 tRWSpecifyAddress.Priority = ThreadPriority.Highest;
-                tRWSpecifyAddress.Start(oos1);
+                tRWSpecifyAddress.Start(input_parameter);
             }
         }
 
@@ -134,11 +133,10 @@ namespace Monitor_AP_PV_Inverter
 
                 ParameterizedThreadStart pts = new ParameterizedThreadStart(MonitorRealTimePowerInfo);
                 tMonitorRealTimePowerInfo = new Thread(pts);
-                object oos = input_parameter;
 
                 //執行序1開始
                 tMonitorRealTimePowerInfo.Priority = ThreadPriority.Highest;
-                tMonitorRealTimePowerInfo.Start(oos);
+                tMonitorRealTimePowerInfo.Start(input_parameter);
             }
         }
 
@@ -966,11 +964,10 @@ namespace Monitor_AP_PV_Inverter
             input_parameter.readtextbox = true;
             input_parameter.values = new byte[0];
 
-            object oos = input_parameter;
 
             //執行序1開始
             t.Priority = ThreadPriority.Highest;
-            t.Start(oos);
+            t.Start(input_parameter);
         }
         //automatic write
         private void btnSetRemoteRealTimeSettingInfoOneDevice_Click(object sender, EventArgs e)
@@ -992,11 +989,10 @@ namespace Monitor_AP_PV_Inverter
             input_parameter.readtextbox = true;
             input_parameter.values = new byte[0];
 
-            object oos = input_parameter;
 
             //執行序1開始
             t.Priority = ThreadPriority.Highest;
-            t.Start(oos);
+            t.Start(input_parameter);
         }
 
         #region mouse over Image

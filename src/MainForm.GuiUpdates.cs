@@ -188,8 +188,8 @@ namespace Monitor_AP_PV_Inverter
 			// worker thread, then does the real work on the second pass.
 			if (this.InvokeRequired)
 			{
-				GUIEnableWriteBtn readFromPLCformDelegate = new GUIEnableWriteBtn(DoGUIEnableFWUpgradeBtn);   
-				this.Invoke(readFromPLCformDelegate, new object[] { enable }); 
+				GUIEnableWriteBtn invokeDelegate = new GUIEnableWriteBtn(DoGUIEnableFWUpgradeBtn);   
+				this.Invoke(invokeDelegate, new object[] { enable }); 
 			}
 			else
 			{
@@ -205,8 +205,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIFindControlOfRegisterPage writeToPLCformDelegate = new GUIFindControlOfRegisterPage(DoGUIFindControlOfRegisterPage);   
-				return (Control)this.Invoke(writeToPLCformDelegate, new object[] { name }); 
+				GUIFindControlOfRegisterPage invokeDelegate = new GUIFindControlOfRegisterPage(DoGUIFindControlOfRegisterPage);   
+				return (Control)this.Invoke(invokeDelegate, new object[] { name }); 
 			}
 			else
 			{
@@ -215,8 +215,7 @@ namespace Monitor_AP_PV_Inverter
 					// Find returns an empty array when no control matches, so indexing [0] throws.
 					// The catch turns that into "try the next tab"; the method returns null if
 					// neither tab has the control.
-					Control controlFind = tabParameterSetting.Controls.Find(name,true)[0];
-					return controlFind;
+					return tabParameterSetting.Controls.Find(name,true)[0];
 				}
 				catch
 				{
@@ -224,8 +223,7 @@ namespace Monitor_AP_PV_Inverter
 				}
 				try
 				{
-					Control controlFind = tabCalibration.Controls.Find(name,true)[0];
-					return controlFind;
+					return tabCalibration.Controls.Find(name,true)[0];
 				}
 				catch
 				{
@@ -364,8 +362,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUISetpanelParaCheckResultStatus writeToPLCformDelegate = new GUISetpanelParaCheckResultStatus(DoGUISetpanelParaCheckResultStatus);   
-				this.Invoke(writeToPLCformDelegate, new object[] { name,value }); 
+				GUISetpanelParaCheckResultStatus invokeDelegate = new GUISetpanelParaCheckResultStatus(DoGUISetpanelParaCheckResultStatus);   
+				this.Invoke(invokeDelegate, new object[] { name,value }); 
 			}
 			else
 			{
@@ -387,8 +385,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUISetpanelParaCheckResult writeToPLCformDelegate = new GUISetpanelParaCheckResult(DoGUISetpanelParaCheckResult);   
-				this.Invoke(writeToPLCformDelegate, new object[] { name,value,csvname }); 
+				GUISetpanelParaCheckResult invokeDelegate = new GUISetpanelParaCheckResult(DoGUISetpanelParaCheckResult);   
+				this.Invoke(invokeDelegate, new object[] { name,value,csvname }); 
 			}
 			else
 			{
@@ -435,8 +433,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUISetParameter writeToPLCformDelegate = new GUISetParameter(DoGUISetStandardInputItem);   
-				this.Invoke(writeToPLCformDelegate, new object[] { name,value }); 
+				GUISetParameter invokeDelegate = new GUISetParameter(DoGUISetStandardInputItem);   
+				this.Invoke(invokeDelegate, new object[] { name,value }); 
 			}
 			else
 			{
@@ -493,8 +491,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIUpdateTimeValue writeToPLCformDelegate = new GUIUpdateTimeValue(DoGUIUpdateTimeValue);   
-				this.Invoke(writeToPLCformDelegate, new object[] { name,value,color }); 
+				GUIUpdateTimeValue invokeDelegate = new GUIUpdateTimeValue(DoGUIUpdateTimeValue);   
+				this.Invoke(invokeDelegate, new object[] { name,value,color }); 
 			}
 			else
 			{
@@ -516,8 +514,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIUpdateRealTimePowerItemValue writeToPLCformDelegate = new GUIUpdateRealTimePowerItemValue(DoGUIUpdateRealTimePowerItemValue);   
-				this.Invoke(writeToPLCformDelegate, new object[] { name,value,color }); 
+				GUIUpdateRealTimePowerItemValue invokeDelegate = new GUIUpdateRealTimePowerItemValue(DoGUIUpdateRealTimePowerItemValue);   
+				this.Invoke(invokeDelegate, new object[] { name,value,color }); 
 			}
 			else
 			{
@@ -541,8 +539,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUISetDateTime readFromPLCformDelegate = new GUISetDateTime(DoGUIdateTimePickerSetDateTime);   
-				this.Invoke(readFromPLCformDelegate, new object[] { time }); 
+				GUISetDateTime invokeDelegate = new GUISetDateTime(DoGUIdateTimePickerSetDateTime);   
+				this.Invoke(invokeDelegate, new object[] { time }); 
 			}
 			else
 			{
@@ -555,8 +553,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIEnableWriteBtn readFromPLCformDelegate = new GUIEnableWriteBtn(DoGUIParameterSettingEnableBtn);   
-				this.Invoke(readFromPLCformDelegate, new object[] { enable }); 
+				GUIEnableWriteBtn invokeDelegate = new GUIEnableWriteBtn(DoGUIParameterSettingEnableBtn);   
+				this.Invoke(invokeDelegate, new object[] { enable }); 
 			}
 			else
 			{
@@ -575,8 +573,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIEnableWriteBtn readFromPLCformDelegate = new GUIEnableWriteBtn(DoGUIRWSpecifyAddressEnableBtn);   
-				this.Invoke(readFromPLCformDelegate, new object[] { enable }); 
+				GUIEnableWriteBtn invokeDelegate = new GUIEnableWriteBtn(DoGUIRWSpecifyAddressEnableBtn);   
+				this.Invoke(invokeDelegate, new object[] { enable }); 
 			}
 			else
 			{
@@ -593,8 +591,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIEnableWriteBtn readFromPLCformDelegate = new GUIEnableWriteBtn(DoGUIRealTimePowerFnEnableBtn);   
-				this.Invoke(readFromPLCformDelegate, new object[] { enable }); 
+				GUIEnableWriteBtn invokeDelegate = new GUIEnableWriteBtn(DoGUIRealTimePowerFnEnableBtn);   
+				this.Invoke(invokeDelegate, new object[] { enable }); 
 			}
 			else
 			{
@@ -610,8 +608,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIEnableWriteBtn readFromPLCformDelegate = new GUIEnableWriteBtn(DoGUIEnableAllBtn);   
-				this.Invoke(readFromPLCformDelegate, new object[] { enable }); 
+				GUIEnableWriteBtn invokeDelegate = new GUIEnableWriteBtn(DoGUIEnableAllBtn);   
+				this.Invoke(invokeDelegate, new object[] { enable }); 
 			}
 			else
 			{
@@ -634,8 +632,8 @@ namespace Monitor_AP_PV_Inverter
 		{
 			if (this.InvokeRequired)
 			{
-				GUIAddMultiInverterToLayout readFromPLCformDelegate = new GUIAddMultiInverterToLayout(DoGUIAddMultiInverterToLayout);   
-				this.Invoke(readFromPLCformDelegate, new object[] { InverterID }); 
+				GUIAddMultiInverterToLayout invokeDelegate = new GUIAddMultiInverterToLayout(DoGUIAddMultiInverterToLayout);   
+				this.Invoke(invokeDelegate, new object[] { InverterID }); 
 			}
 			else
 			{
@@ -733,8 +731,8 @@ namespace Monitor_AP_PV_Inverter
 			
 			if (this.InvokeRequired)
 			{
-				GUIUpdateString UpdateFromPLCformDelegate = new GUIUpdateString(DoGUIUpdateRegisterStatus);   
-				this.Invoke(UpdateFromPLCformDelegate, new object[] {text,clearfirst}); 
+				GUIUpdateString invokeDelegate = new GUIUpdateString(DoGUIUpdateRegisterStatus);   
+				this.Invoke(invokeDelegate, new object[] {text,clearfirst}); 
 			}
 			else
 			{
@@ -759,8 +757,8 @@ namespace Monitor_AP_PV_Inverter
 			
 			if (this.InvokeRequired)
 			{
-				GUIUpdateString UpdateFromPLCformDelegate = new GUIUpdateString(DoGUIUpdatelistBoxRWSpecifyAddressResponse);   
-				this.Invoke(UpdateFromPLCformDelegate, new object[] {text,clearfirst}); 
+				GUIUpdateString invokeDelegate = new GUIUpdateString(DoGUIUpdatelistBoxRWSpecifyAddressResponse);   
+				this.Invoke(invokeDelegate, new object[] {text,clearfirst}); 
 			}
 			else
 			{
@@ -779,8 +777,8 @@ namespace Monitor_AP_PV_Inverter
 			
 			if (this.InvokeRequired)
 			{
-				GUIUpdateString UpdateFromPLCformDelegate = new GUIUpdateString(DoGUIUpdateFWUpgradeLog);   
-				this.Invoke(UpdateFromPLCformDelegate, new object[] {text,clearfirst}); 
+				GUIUpdateString invokeDelegate = new GUIUpdateString(DoGUIUpdateFWUpgradeLog);   
+				this.Invoke(invokeDelegate, new object[] {text,clearfirst}); 
 			}
 			else
 			{

@@ -611,10 +611,8 @@ namespace Monitor_AP_PV_Inverter
 
         public void UpdateFakeHistoryLoggerStatusRealTimeHybrid()
         {
-            string FakeStonehenge = ini.IniReadValue(iniSection, "FakeLoggerSN");
-
-            string StonehengeName = FakeStonehenge;
-            if (StonehengeName == "") StonehengeName = "AP";
+            string LoggerSN = ini.IniReadValue(iniSection, "FakeLoggerSN");
+            if (LoggerSN == "") LoggerSN = "AP";
 
             // Throttle: within 5 minutes of the last upload it sleeps one second and returns,
             // which also paces the caller's loop. LastUploadtime is updated before the post, so a
@@ -691,7 +689,7 @@ namespace Monitor_AP_PV_Inverter
                 }
 
                 var postData = "";
-                postData = "logger_sn=" + StonehengeName + 
+                postData = "logger_sn=" + LoggerSN + 
                             "&internal_ip=AP" +
                             "&external_ip=AP"+IP +
                             "&firmware_version=AP" +
@@ -736,23 +734,23 @@ namespace Monitor_AP_PV_Inverter
                     // Success is judged only by this text in the reply, not by the HTTP status.
                     if (result2.IndexOf("The data below has been posted successfully") != -1)
                     {
-                        globe.debuglog.DEBUG(StonehengeName + " Success:" + use_time.TotalSeconds.ToString("F2") + "s");
+                        globe.debuglog.DEBUG(LoggerSN + " Success:" + use_time.TotalSeconds.ToString("F2") + "s");
                     }
                     else                    
                     {
-                        globe.debuglog.DEBUG(StonehengeName + " fail:" + use_time.TotalSeconds.ToString("F2") + "s");                      
+                        globe.debuglog.DEBUG(LoggerSN + " fail:" + use_time.TotalSeconds.ToString("F2") + "s");                      
                     }
                 }
                 catch (Exception)
                 {
                     TimeSpan use_time = DateTime.Now - begin_time;
-                    globe.debuglog.DEBUG(StonehengeName + " error1: " + use_time.TotalSeconds.ToString("F2") + "s");                    
+                    globe.debuglog.DEBUG(LoggerSN + " error1: " + use_time.TotalSeconds.ToString("F2") + "s");                    
                 }
             }
             catch (Exception)
             {
                 TimeSpan use_time = DateTime.Now - begin_time;
-                globe.debuglog.DEBUG(StonehengeName + " error2: " + use_time.TotalSeconds.ToString("F2") + "s");                
+                globe.debuglog.DEBUG(LoggerSN + " error2: " + use_time.TotalSeconds.ToString("F2") + "s");                
             }            
         }
         
