@@ -469,7 +469,7 @@ namespace Monitor_AP_PV_Inverter
             Close();
         }
 
-        private void SelectInverterForUpgradeForm_Load(object sender, EventArgs e)
+        private void SelectDeviceForm_Load(object sender, EventArgs e)
         {
             this.BringToFront();
             // Offline entries are listed too, which keeps the list one-to-one with the table.
@@ -563,7 +563,7 @@ namespace Monitor_AP_PV_Inverter
             this.Controls.Add(this.comboBoxInverterNameAddress);
             this.Controls.Add(this.buttonOK);
             this.Name = "SelectInverterForUpgradeForm";
-            this.Load += new System.EventHandler(this.SelectInverterForUpgradeForm_Load);
+            this.Load += new System.EventHandler(this.SelectDeviceForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -179,7 +179,7 @@ namespace Monitor_AP_PV_Inverter
             this.MinimizeBox = false;
             this.Name = "OptionsForm";
             this.Text = "Options";
-            this.Load += new System.EventHandler(this.ConnectionSettingForm_Load);
+            this.Load += new System.EventHandler(this.OptionsForm_Load);
             this.groupBoxComSetting.ResumeLayout(false);
             this.groupBoxComSetting.PerformLayout();
             this.groupBoxModbusSetting.ResumeLayout(false);

@@ -15,10 +15,10 @@ namespace Monitor_AP_PV_Inverter
         }// OptionsForm
 
         
-        private void ConnectionSettingForm_Load(object sender, EventArgs e)
+        private void OptionsForm_Load(object sender, EventArgs e)
         {
             LoadListboxes();
-        }// ConnectionSettingForm_Load
+        }// OptionsForm_Load
         
         /// <summary>
         /// Fills the combo boxes and text boxes from the shared settings each time the form loads.
