@@ -58,7 +58,7 @@ namespace Monitor_AP_PV_Inverter
             }
 
             // DeviceInfo
-            BuildReadMessage(pcs_id, 1, 15);
+            BuildReadMessage(pcs_id, DeviceInfoDataStartAddress, DeviceInfoDataLength);
             // Each block depends on the one before succeeding; the first failure stops the chain,
             // so later tables keep their old values.
             bSuccess = SendReadRegisterByModbus(5);
@@ -69,7 +69,7 @@ namespace Monitor_AP_PV_Inverter
             else
             {
                 // Setting Info
-                BuildReadMessage(pcs_id, 144, 16);
+                BuildReadMessage(pcs_id, RemoteSettingInfoDataStartAddress, RemoteSettingInfoDataLength);
                 bSuccess = SendReadRegisterByModbus(5);
                 if (!bSuccess)
                 {
@@ -78,7 +78,7 @@ namespace Monitor_AP_PV_Inverter
                 else
                 {
                     // Remote Real-Time Setting Info
-                    BuildReadMessage(pcs_id, 160, 16);
+                    BuildReadMessage(pcs_id, RemoteRealTimeSettingInfoDataStartAddress, RemoteRealTimeSettingInfoDataLength);
                     bSuccess = SendReadRegisterByModbus(5);
                     if (!bSuccess)
                     {
@@ -87,7 +87,7 @@ namespace Monitor_AP_PV_Inverter
                     else 
                     {
                         // RTC Info
-                        BuildReadMessage(pcs_id, 64, 16);
+                        BuildReadMessage(pcs_id, RTCInfoDataStartAddress, RTCInfoDataLength);
                         bSuccess = SendReadRegisterByModbus(5);
                         if (!bSuccess)
                         {
@@ -199,7 +199,7 @@ namespace Monitor_AP_PV_Inverter
                     // parser.
                     CallbackHandleResponse = new ResponseCallbackType(SaveParameterToTextbox);
                     savedatacount = 0;
-                    BuildReadMessage(pcs_id, 64, 16);
+                    BuildReadMessage(pcs_id, RTCInfoDataStartAddress, RTCInfoDataLength);
                     bSuccess = SendReadRegisterByModbus(5);
                     
                     if (!bSuccess)

@@ -67,7 +67,7 @@ namespace Monitor_AP_PV_Inverter
 
             // Register blocks read here: 1 (15 registers), 16, 80, 109 and 144 (16 registers). The
             // write phase below uses the same start addresses.
-            BuildReadMessage(slaveid, 1, 15);
+            BuildReadMessage(slaveid, DeviceInfoDataStartAddress, DeviceInfoDataLength);
             bool success = SendReadRegisterByModbus(5);
             bool readFailed = false;
             if (!success)
@@ -78,7 +78,7 @@ namespace Monitor_AP_PV_Inverter
 
 
 
-            BuildReadMessage(slaveid, 16, SetInfoDataLength);
+            BuildReadMessage(slaveid, SetInfoDataStartAddress, SetInfoDataLength);
             success = SendReadRegisterByModbus(5);
             if (!success)
             {
@@ -86,7 +86,7 @@ namespace Monitor_AP_PV_Inverter
                 readFailed = true;
             }
 
-            BuildReadMessage(slaveid, 80, CaliInfoData1Length);
+            BuildReadMessage(slaveid, CaliInfoData1StartAddress, CaliInfoData1Length);
             success = SendReadRegisterByModbus(5);
             if (!success)
             {
@@ -94,7 +94,7 @@ namespace Monitor_AP_PV_Inverter
                 readFailed = true;
             }
 
-            BuildReadMessage(slaveid, 109, CaliInfoData2Length);
+            BuildReadMessage(slaveid, CaliInfoData2StartAddress, CaliInfoData2Length);
             success = SendReadRegisterByModbus(5);
             if (!success)
             {
@@ -102,7 +102,7 @@ namespace Monitor_AP_PV_Inverter
                 readFailed = true;
             }
 
-            BuildReadMessage(slaveid, 144, 16);
+            BuildReadMessage(slaveid, RemoteSettingInfoDataStartAddress, RemoteSettingInfoDataLength);
             success = SendReadRegisterByModbus(5);
             if (!success)
             {
